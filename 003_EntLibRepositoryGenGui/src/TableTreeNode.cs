@@ -1,0 +1,56 @@
+using System.Windows.Forms;
+using EntLibRepositoryGen.Data;
+
+namespace EntLibRepositoryGen.Gui
+{
+    public class TableTreeNode : TreeNode
+    {
+        public TableTreeNode()
+        {
+        }
+
+        public TableTreeNode(SqlTable table, SqlRelationCollection relations)
+        {
+            // Shows the schema-qualified name, for example "dbo.Orders".
+            Text = table.TableSchema + "." + table.TableName;
+
+            ImageIndex = 3;
+            SelectedImageIndex = 3;
+
+            DirectoryTreeNode columns = new DirectoryTreeNode("Columns");
+
+            SqlRelationCollection parentRelations = relations.GetParentRelations(table);
+
+            // Three passes order the columns: primary keys first, then plain columns, then foreign
+            // keys, each keeping table order.
+            foreach (SqlColumn val in table.Columns)
+                if (val.IsPrimaryKey) columns.Nodes.Add(new ColumnTreeNode(val, false));
+
+            // A primary key that is also a foreign key is listed only once, with the first group.
+            foreach (SqlColumn val in table.Columns)
+                if (!val.IsPrimaryKey && !IsForeignkey(val.ColumnName, relations)) columns.Nodes.Add(new ColumnTreeNode(val, false));
+
+            foreach (SqlColumn val in table.Columns)
+                if (!val.IsPrimaryKey && IsForeignkey(val.ColumnName, relations)) columns.Nodes.Add(new ColumnTreeNode(val, true));
+
+            Nodes.Add(columns);
+        }
+
+        /// <summary>
+        /// Matches by column name alone across every relation, not only those on this table, so a
+        /// same-named column in another table also counts as a foreign key.
+        /// </summary>
+        public bool IsForeignkey(string columnName, SqlRelationCollection relations)
+        {
+            foreach (SqlRelation rel in relations)
+            {
+                foreach (SqlRelationColumn crel in rel.Relations)
+                {
+                    if (columnName == crel.ForeignkeyColumnName)
+                        return true;
+                }
+            }
+            return false;
+        }
+    }
+}
