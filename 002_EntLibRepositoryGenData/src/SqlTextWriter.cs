@@ -43,7 +43,7 @@ namespace EntLibRepositoryGen.Data
                 else
                     this.writer.Write(",");
                 this.writer.Write("[" + column.ColumnName + "] ");
-                this.writer.Write(ConvertToSqlType(column.ColumnType));
+                this.writer.Write(SqlHelper.ConvertToSqlType(column.ColumnType));
                 if (column.IsAllowDbNull)
                     this.writer.Write(" NULL ");
                 else
@@ -130,7 +130,7 @@ namespace EntLibRepositoryGen.Data
                             iColumnCount++;
                         else
                             this.writer.Write(",");
-                        this.writer.Write("@" + SqlString.FormatString(column.ColumnName) + " " + ConvertToSqlType(column.ColumnType));
+                        this.writer.Write("@" + SqlString.FormatString(column.ColumnName) + " " + SqlHelper.ConvertToSqlType(column.ColumnType));
                     }
                 }
                 
@@ -211,7 +211,7 @@ namespace EntLibRepositoryGen.Data
                             iColumnCount++;
                         else
                             this.writer.Write(",");
-                        this.writer.Write("@" + SqlString.FormatString(column.ColumnName) + " " + ConvertToSqlType(column.ColumnType));
+                        this.writer.Write("@" + SqlString.FormatString(column.ColumnName) + " " + SqlHelper.ConvertToSqlType(column.ColumnType));
                     }
 
                     this.writer.Write(")" + Environment.NewLine);
@@ -267,7 +267,7 @@ namespace EntLibRepositoryGen.Data
                             iColumnCount++;
                         else
                             this.writer.Write(",");
-                        this.writer.Write("@" + SqlString.FormatString(column.ColumnName) + " " + ConvertToSqlType(column.ColumnType));
+                        this.writer.Write("@" + SqlString.FormatString(column.ColumnName) + " " + SqlHelper.ConvertToSqlType(column.ColumnType));
                     }
                 }
                 this.writer.Write(")" + Environment.NewLine);
@@ -331,7 +331,7 @@ namespace EntLibRepositoryGen.Data
                             iColumnCount++;
                         else
                             this.writer.Write(",");
-                        this.writer.Write("@" + SqlString.FormatString(column.ColumnName) + " " + ConvertToSqlType(column.ColumnType));
+                        this.writer.Write("@" + SqlString.FormatString(column.ColumnName) + " " + SqlHelper.ConvertToSqlType(column.ColumnType));
                     }
 
                     this.writer.Write(")" + Environment.NewLine);
@@ -390,7 +390,7 @@ namespace EntLibRepositoryGen.Data
                             iColumnCount++;
                         else
                             this.writer.Write(",");
-                        this.writer.Write("@" + SqlString.FormatString(column.ColumnName) + " " + ConvertToSqlType(column.ColumnType));
+                        this.writer.Write("@" + SqlString.FormatString(column.ColumnName) + " " + SqlHelper.ConvertToSqlType(column.ColumnType));
                     }
                 }
                 this.writer.Write(")" + Environment.NewLine);
@@ -424,65 +424,6 @@ namespace EntLibRepositoryGen.Data
             this.writer.Write("GO" + Environment.NewLine);
         }
 
-
-        /// <summary>
-        /// Maps a column type name, matched case-insensitively, to the SQL type written into column
-        /// and parameter declarations. The order of the tests matters because most of them are
-        /// substring matches. For example "varbinary" contains "binary" and becomes VarBinary
-        /// before the "char" test runs, while "nvarchar(50)" reaches the "char" test and is passed
-        /// through unchanged, length included. Any name that matches no test becomes varchar with
-        /// no length.
-        /// </summary>
-        private string ConvertToSqlType(string dataType)
-        {
-            string result = string.Empty;
-            dataType = dataType.ToLower();
-
-            // bigint, long and smallint all map to int here. A bigint value outside the int range
-            // will not fit the generated parameter or column.
-            if (dataType == "bigint" || dataType == "int" || dataType == "smallint" || dataType == "long" || dataType == "short")
-                result = "int";
-            else if (dataType.IndexOf("binary") != -1 || dataType == "timestamp")
-                result = "VarBinary";
-            else if (dataType == "image")
-                result = "image";
-            else if (dataType.ToLower() == "bit")
-                result = "bit";
-            else if (dataType.ToLower().IndexOf("char") != -1)
-                result = dataType;
-            else if (dataType.IndexOf("text") != -1)
-                result = "text";
-            else if (dataType.IndexOf("xml") != -1)
-                result = "xml";
-            else if (dataType.IndexOf("datetime") != -1)
-                result = "datetime";
-            else if (dataType.IndexOf("decimal") != -1)
-                result = dataType;
-            else if (dataType.IndexOf("numeric") != -1)
-                result = dataType;
-            else if (dataType.IndexOf("smallmoney") != -1)
-                result = dataType;
-            else if (dataType.IndexOf("currency") != -1)
-                result = dataType;
-            else if (dataType.IndexOf("float") != -1 || dataType.IndexOf("double") != -1)
-                result = "float";
-            else if (dataType == "real" || dataType == "single")
-                result = "real";
-            else if (dataType == "sql_variant")
-                result = "Object";
-            else if (dataType == "tinyint")
-                result = dataType;
-            else if (dataType == "uniqueidentifier")
-                result = dataType;
-            else if (dataType == "guid")
-                result = "uniqueidentifier";
-            else if (dataType == "byte")
-                result = "varbinary";
-            else
-                result = "varchar";
-
-            return result;
-        }
 
         private bool HasPrimarykey(SqlTable table)
         {

@@ -32,13 +32,12 @@ namespace EntLibRepositoryGen.Repository
             sb.Append("using System.Globalization;" + System.Environment.NewLine);
             sb.Append("using Microsoft.Practices.EnterpriseLibrary.Data;" + System.Environment.NewLine);
             // The root namespace is everything before the first ".DataAccess" in Namespace. So
-            // "MyApp.Sales.DataAccess.Repository" gives "MyApp.Sales.BusinessEntities" here and
-            // "MyApp.Sales.DataAccess.Generic" on the next line. Namespace must contain
+            // "MyApp.Sales.DataAccess.Repository" gives "MyApp.Sales.BusinessEntities" here. The
+            // Generic templates are rewritten into Namespace itself. Namespace must contain
             // ".DataAccess". Otherwise IndexOf returns -1 and Substring throws
             // ArgumentOutOfRangeException before any text is returned. Every Build method repeats
             // this step under the same rule.
             sb.Append("using " + Namespace.Substring(0, Namespace.IndexOf(".DataAccess")) + ".BusinessEntities;" + System.Environment.NewLine);
-            sb.Append("using " + Namespace.Substring(0, Namespace.IndexOf(".DataAccess")) + ".DataAccess.Generic;" + System.Environment.NewLine);
             sb.Append(System.Environment.NewLine);
             sb.Append("namespace " + Namespace + System.Environment.NewLine);
             sb.Append("{" + System.Environment.NewLine);
@@ -99,7 +98,6 @@ namespace EntLibRepositoryGen.Repository
             sb.Append("using System.Globalization;" + System.Environment.NewLine);
             sb.Append("using Microsoft.Practices.EnterpriseLibrary.Data;" + System.Environment.NewLine);
             sb.Append("using " + Namespace.Substring(0, Namespace.IndexOf(".DataAccess")) + ".BusinessEntities;" + System.Environment.NewLine);
-            sb.Append("using " + Namespace.Substring(0, Namespace.IndexOf(".DataAccess")) + ".DataAccess.Generic;" + System.Environment.NewLine);
             sb.Append(System.Environment.NewLine);
             sb.Append("namespace " + Namespace + System.Environment.NewLine);
             sb.Append("{" + System.Environment.NewLine);
@@ -203,7 +201,6 @@ namespace EntLibRepositoryGen.Repository
             sb.Append("using System.Globalization;" + System.Environment.NewLine);
             sb.Append("using Microsoft.Practices.EnterpriseLibrary.Data;" + System.Environment.NewLine);
             sb.Append("using " + Namespace.Substring(0, Namespace.IndexOf(".DataAccess")) + ".BusinessEntities;" + System.Environment.NewLine);
-            sb.Append("using " + Namespace.Substring(0, Namespace.IndexOf(".DataAccess")) + ".DataAccess.Generic;" + System.Environment.NewLine);
             sb.Append(System.Environment.NewLine);
             sb.Append("namespace " + Namespace + System.Environment.NewLine);
             sb.Append("{" + System.Environment.NewLine);
@@ -289,7 +286,6 @@ namespace EntLibRepositoryGen.Repository
             sb.Append("using System.Globalization;" + System.Environment.NewLine);
             sb.Append("using Microsoft.Practices.EnterpriseLibrary.Data;" + System.Environment.NewLine);
             sb.Append("using " + Namespace.Substring(0, Namespace.IndexOf(".DataAccess")) + ".BusinessEntities;" + System.Environment.NewLine);
-            sb.Append("using " + Namespace.Substring(0, Namespace.IndexOf(".DataAccess")) + ".DataAccess.Generic;" + System.Environment.NewLine);
             sb.Append(System.Environment.NewLine);
             sb.Append("namespace " + Namespace + System.Environment.NewLine);
             sb.Append("{" + System.Environment.NewLine);
@@ -372,7 +368,6 @@ namespace EntLibRepositoryGen.Repository
             sb.Append("using System.Globalization;" + System.Environment.NewLine);
             sb.Append("using Microsoft.Practices.EnterpriseLibrary.Data;" + System.Environment.NewLine);
             sb.Append("using " + Namespace.Substring(0, Namespace.IndexOf(".DataAccess")) + ".BusinessEntities;" + System.Environment.NewLine);
-            sb.Append("using " + Namespace.Substring(0, Namespace.IndexOf(".DataAccess")) + ".DataAccess.Generic;" + System.Environment.NewLine);
             sb.Append(System.Environment.NewLine);
             sb.Append("namespace " + Namespace + System.Environment.NewLine);
             sb.Append("{" + System.Environment.NewLine);
@@ -449,7 +444,6 @@ namespace EntLibRepositoryGen.Repository
             sb.Append("using System.Globalization;" + System.Environment.NewLine);
             sb.Append("using Microsoft.Practices.EnterpriseLibrary.Data;" + System.Environment.NewLine);
             sb.Append("using " + Namespace.Substring(0, Namespace.IndexOf(".DataAccess")) + ".BusinessEntities;" + System.Environment.NewLine);
-            sb.Append("using " + Namespace.Substring(0, Namespace.IndexOf(".DataAccess")) + ".DataAccess.Generic;" + System.Environment.NewLine);
             sb.Append(System.Environment.NewLine);
             sb.Append("namespace " + Namespace + System.Environment.NewLine);
             sb.Append("{" + System.Environment.NewLine);
@@ -556,7 +550,6 @@ namespace EntLibRepositoryGen.Repository
             sb.Append("using System.Globalization;" + System.Environment.NewLine);
             sb.Append("using Microsoft.Practices.EnterpriseLibrary.Data;" + System.Environment.NewLine);
             sb.Append("using " + Namespace.Substring(0, Namespace.IndexOf(".DataAccess")) + ".BusinessEntities;" + System.Environment.NewLine);
-            sb.Append("using " + Namespace.Substring(0, Namespace.IndexOf(".DataAccess")) + ".DataAccess.Generic;" + System.Environment.NewLine);
             sb.Append(System.Environment.NewLine);
             sb.Append("namespace " + Namespace + System.Environment.NewLine);
             sb.Append("{" + System.Environment.NewLine);
@@ -641,7 +634,6 @@ namespace EntLibRepositoryGen.Repository
             sb.Append("using System.Globalization;" + System.Environment.NewLine);
             sb.Append("using Microsoft.Practices.EnterpriseLibrary.Data;" + System.Environment.NewLine);
             sb.Append("using " + Namespace.Substring(0, Namespace.IndexOf(".DataAccess")) + ".BusinessEntities;" + System.Environment.NewLine);
-            sb.Append("using " + Namespace.Substring(0, Namespace.IndexOf(".DataAccess")) + ".DataAccess.Generic;" + System.Environment.NewLine);
             sb.Append(System.Environment.NewLine);
             sb.Append("namespace " + Namespace + System.Environment.NewLine);
             sb.Append("{" + System.Environment.NewLine);
@@ -725,7 +717,6 @@ namespace EntLibRepositoryGen.Repository
             sb.Append("using System.Globalization;" + System.Environment.NewLine);
             sb.Append("using Microsoft.Practices.EnterpriseLibrary.Data;" + System.Environment.NewLine);
             sb.Append("using " + Namespace.Substring(0, Namespace.IndexOf(".DataAccess")) + ".BusinessEntities;" + System.Environment.NewLine);
-            sb.Append("using " + Namespace.Substring(0, Namespace.IndexOf(".DataAccess")) + ".DataAccess.Generic;" + System.Environment.NewLine);
             sb.Append(System.Environment.NewLine);
             sb.Append("namespace " + Namespace + System.Environment.NewLine);
             sb.Append("{" + System.Environment.NewLine);

@@ -259,7 +259,7 @@ namespace EntLibRepositoryGen.Repository
 				builder.Append(EntityString.FormatVariable(mapping.PropertyName));
 			}
 			builder.Append(");" + Environment.NewLine);
-			builder.Append("\t\t\t\treturn Find<" + Entity.EntityName + ">(selectionFactory, new " + EntityString.FormatEntity(command.MethodName + "Factory") + "()," + EntityString.FormatVariable(command.MethodName + "Identity") + ");" + Environment.NewLine);
+			builder.Append("\t\t\t\treturn Find<" + EntityString.FormatEntity(command.MethodName + "Identity") + ">(selectionFactory, new " + EntityString.FormatEntity(command.MethodName + "Factory") + "()," + EntityString.FormatVariable(command.MethodName + "Identity") + ");" + Environment.NewLine);
 			builder.Append("\t\t\t}" + Environment.NewLine);
 			builder.Append("\t\t\tcatch (SqlException ex)" + Environment.NewLine);
 			builder.Append("\t\t\t{" + Environment.NewLine);

@@ -159,39 +159,40 @@ namespace EntLibRepositoryGen.Repository
 
                     // These are separate ifs, not else-ifs; a command matching none of the types
                     // still adds a file with empty content.
-                    if (command is FindCommand)
+                    if (command is GetAllCommand)
+                        commandContent = commandFactory.BuildGetAllCommandRepository(entity, (GetAllCommand)command, solutionName + ".DataAccess");
+
+                    // One input mapping means a simple key lookup, and more than one a composite
+                    // key; for example two mappings select the complex builder, as EntityRepository
+                    // decides.
+                    if (command is GetManyCommand)
                     {
-                        // Zero mappings means "get all", one mapping a simple key lookup, and more
-                        // than one a composite key; for example two mappings select the complex
-                        // builder.
-                        if (command.ColumnMappings.Count == 0)
-                            commandContent = commandFactory.BuildGetAllCommandRepository(entity, (FindCommand)command, solutionName + ".DataAccess");
-                        else if (command.ColumnMappings.Count > 1)
-                            commandContent = commandFactory.BuildGetManyCommandComplexRepository(entity, (FindCommand)command, solutionName + ".DataAccess");
+                        if (command.InputMappings.Count > 1)
+                            commandContent = commandFactory.BuildGetManyCommandComplexRepository(entity, (GetManyCommand)command, solutionName + ".DataAccess");
                         else
-                            commandContent = commandFactory.BuildGetManyCommandSimpleRepository(entity, (FindCommand)command, solutionName + ".DataAccess");
+                            commandContent = commandFactory.BuildGetManyCommandSimpleRepository(entity, (GetManyCommand)command, solutionName + ".DataAccess");
                     }
 
-                    if (command is FindOneCommand)
+                    if (command is GetOneCommand)
                     {
-                        if (command.ColumnMappings.Count > 1)
-                            commandContent = commandFactory.BuildFindOneCommandComplexRepository(entity, (FindOneCommand)command, solutionName + ".DataAccess");
+                        if (command.InputMappings.Count > 1)
+                            commandContent = commandFactory.BuildGetOneCommandComplexRepository(entity, (GetOneCommand)command, solutionName + ".DataAccess");
                         else
-                            commandContent = commandFactory.BuildFindOneCommandSimpleRepository(entity, (FindOneCommand)command, solutionName + ".DataAccess");
+                            commandContent = commandFactory.BuildGetOneCommandSimpleRepository(entity, (GetOneCommand)command, solutionName + ".DataAccess");
                     }
 
-                    if (command is InsertCommand)
-                        commandContent = commandFactory.BuildInsertCommandRepository(entity, (InsertCommand)command, solutionName + ".DataAccess");
+                    if (command is AddCommand)
+                        commandContent = commandFactory.BuildAddCommandRepository(entity, (AddCommand)command, solutionName + ".DataAccess");
 
                     if (command is UpdateCommand)
                         commandContent = commandFactory.BuildUpdateCommandRepository(entity, (UpdateCommand)command, solutionName + ".DataAccess");
 
-                    if (command is DeleteCommand)
+                    if (command is RemoveCommand)
                     {
-                        if (command.ColumnMappings.Count > 1)
-                            commandContent = commandFactory.BuildDeleteCommandComplexRepository(entity, (DeleteCommand)command, solutionName + ".DataAccess");
+                        if (command.InputMappings.Count > 1)
+                            commandContent = commandFactory.BuildDeleteCommandComplexRepository(entity, (RemoveCommand)command, solutionName + ".DataAccess");
                         else
-                            commandContent = commandFactory.BuildDeleteCommandSimpleRepository(entity, (DeleteCommand)command, solutionName + ".DataAccess");
+                            commandContent = commandFactory.BuildDeleteCommandSimpleRepository(entity, (RemoveCommand)command, solutionName + ".DataAccess");
                     }
 
                     dataAccessLayer.Files.Add(new VisualStudioFile("namespace " + solutionName + ".DataAccess", entity.EntityName + @"\" + command.CommandFactoryName, commandContent));
@@ -208,9 +209,9 @@ namespace EntLibRepositoryGen.Repository
                     // Identity classes are made only for the types whose builders have a complex
                     // branch, and under the same ">1 mapping" rule, so the complex commands find
                     // their identity types.
-                    if (command is FindCommand || command is FindOneCommand || command is DeleteCommand)
+                    if (command is GetManyCommand || command is GetOneCommand || command is RemoveCommand)
                     {
-                        if (command.ColumnMappings.Count > 1)
+                        if (command.InputMappings.Count > 1)
                         {
                             var commandIdentity = new CommandIdentity(entity, command, solutionName + ".DataAccess");
                             // Named by MethodName rather than CommandFactoryName, so two
@@ -224,15 +225,18 @@ namespace EntLibRepositoryGen.Repository
             }
 
             //Now Do The Factories
-            foreach (RepEntityMapping entityMapping in this.EntityMapppings)
+            foreach (RepEntity entity in entitySet.Entities)
             {
-                // Mappings with no entity of the same name are skipped, so no factory is emitted
-                // for them.
-                if (FindEntityMapping(entityMapping.EntityName))
+                // One factory for each command that reads entities, named as EntityRepository
+                // instantiates it.
+                foreach (RepCommand command in entity.Commands)
                 {
-                    var entityFactory = new EntityFactory(solutionName + ".DataAccess", entityMapping);
-                    entityFactory.Imports.Add(solutionName + ".BusinessEntities");
-                    dataAccessLayer.Files.Add(new VisualStudioFile("namespace " + solutionName + ".DataAccess", entityMapping.EntityName + @"\" + entityMapping.EntityName + "Factory", entityFactory.Build()));
+                    if (command is GetAllCommand || command is GetManyCommand || command is GetOneCommand)
+                    {
+                        var entityFactory = new EntityFactory(solutionName + ".DataAccess", entity, command);
+                        entityFactory.Imports.Add(solutionName + ".BusinessEntities");
+                        dataAccessLayer.Files.Add(new VisualStudioFile("namespace " + solutionName + ".DataAccess", entity.EntityName + @"\" + entityFactory.EntityFactoryName, entityFactory.Build()));
+                    }
                 }
             }
 
@@ -256,7 +260,7 @@ namespace EntLibRepositoryGen.Repository
             vssolution.Projects.Add(businessLayerProject);
 
             //UI project
-            var uiProject = new VisualStudioProject(solutionName + ".Gui",OutputType.WindowsExe);
+            var uiProject = new VisualStudioProject(solutionName + ".Gui",OutputType.WindowsApplication);
             uiProject.FormFiles.Add(new WindowsFormFile("Form1", solutionName + ".Gui"));
             uiProject.Files.Add(new VisualStudioProgramFile(solutionName + ".Gui","Form1"));
 
