@@ -67,6 +67,7 @@ namespace EntLibRepositoryGen.Gui
                     commandNode.Nodes.Add(new TreeNode("command factory : " + command.CommandFactoryName, 13, 13));
                     commandNode.Nodes.Add(new TreeNode("method : " + command.MethodName, 14, 14));
                     treeNode = new TreeNode("stored Procedure : " + command.Query.CommandText, 7, 7);
+                    commandNode.Nodes.Add(treeNode);
 
                     // add input maps
                     if (command.InputMappings.Count > 0)
@@ -132,6 +133,7 @@ namespace EntLibRepositoryGen.Gui
             commandNode.Nodes.Add(new TreeNode("method : " + command.MethodName, 14, 14));
 
             TreeNode treeNode = new TreeNode("stored Procedure : " + command.Query.CommandText, 7, 7);
+            commandNode.Nodes.Add(treeNode);
 
             // add input maps
             if (command.InputMappings.Count > 0)

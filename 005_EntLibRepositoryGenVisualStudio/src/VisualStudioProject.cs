@@ -182,7 +182,6 @@ namespace EntLibRepositoryGen.VisualStudio
                 if (reference is AssemblyReference)
                 {
                     sb.Append("    <Reference Include=\"" + reference.Include + "\">" + Environment.NewLine);
-                    sb.Append("      <SpecificVersion>False</SpecificVersion>" + Environment.NewLine);
                     sb.Append("      <HintPath>" + ((AssemblyReference)reference).HintPath + "</HintPath>" + Environment.NewLine);
                     sb.Append("    </Reference>" + Environment.NewLine);
                 }
