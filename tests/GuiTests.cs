@@ -125,8 +125,12 @@ namespace EntLibRepositoryGen.Tests
                 Find<Button>(main, "addCommandButton").PerformClick();
                 Assert.Equal("GetAllCustomersSelectionFactory", entities.Nodes[0].Nodes[0].Text);
 
-                string folder = Path.Combine(Sample.NewFolder(), "out");
                 Find<TextBox>(main, "solutionNameTextBox").Text = "Shop";
+                Find<Button>(main, "generateButton").PerformClick();
+                Assert.Contains("empty", Find<Label>(main, "statusLabel").Text);
+                Assert.Equal("GetAllCustomersSelectionFactory", entities.Nodes[0].Nodes[0].Text);
+
+                string folder = Path.Combine(Sample.NewFolder(), "out");
                 Find<TextBox>(main, "outputFolderTextBox").Text = folder;
                 Find<Button>(main, "generateButton").PerformClick();
 

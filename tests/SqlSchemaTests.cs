@@ -33,6 +33,7 @@ namespace EntLibRepositoryGen.Tests
             SqlTable line = new SqlSchema(Sample.ConnectionString).GetTable("InvoiceLine");
             Assert.Equal(new[] { "InvoiceId", "LineNumber" }, line.Primarykey.ConvertAll(c => c.ColumnName));
             Assert.False(line.Columns["InvoiceId"].IsAutoIncrement);
+            Assert.Equal("char(40)", line.Columns["Product"].ColumnType);
         }
 
         [Fact]
@@ -109,12 +110,16 @@ namespace EntLibRepositoryGen.Tests
             StringWriter text = new StringWriter();
             SqlScriptWriter writer = new SqlScriptWriter(text);
 
+            writer.WriteTable(line);
             writer.WritePrimarykeyConstraint(line);
             writer.WriteGetOneProcedure(line);
             writer.WriteUpdateProcedure(line);
             writer.WriteDeleteProcedure(line);
             string script = text.ToString();
 
+            Assert.Contains("[Product] char(40) NOT NULL,", script);
+            Assert.Contains("@Product char(40),", script);
+            Assert.DoesNotContain("char(40)(", script);
             Assert.Contains("PRIMARY KEY ([InvoiceId],[LineNumber]);", script);
             Assert.Contains("CREATE PROCEDURE GetInvoiceLine" + Environment.NewLine + "(" + Environment.NewLine + "	@InvoiceId int,	@LineNumber int", script);
             Assert.Contains("UPDATE BackEndSample.[InvoiceLine] SET [Product]=@Product,[Quantity]=@Quantity" + Environment.NewLine + "WHERE [InvoiceId]=@InvoiceId AND [LineNumber]=@LineNumber", script);

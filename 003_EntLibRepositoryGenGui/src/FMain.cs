@@ -106,11 +106,19 @@ namespace EntLibRepositoryGen.Gui
 			if (this.entitySet == null)
 				return;
 
-			Directory.CreateDirectory(this.outputFolderTextBox.Text);
-			RepManager manager = new RepManager(this.entitySet, new List<RepEntityMapping>(), this.solutionNameTextBox.Text,
-			                                    ProjectProperties.CurrentConnectionString,
-			                                    Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Templates"));
-			manager.Build(this.outputFolderTextBox.Text);
+			try
+			{
+				Directory.CreateDirectory(this.outputFolderTextBox.Text);
+				RepManager manager = new RepManager(this.entitySet, new List<RepEntityMapping>(), this.solutionNameTextBox.Text,
+				                                    ProjectProperties.CurrentConnectionString,
+				                                    Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Templates"));
+				manager.Build(this.outputFolderTextBox.Text);
+			}
+			catch (Exception ex)
+			{
+				this.statusLabel.Text = ex.Message;
+				return;
+			}
 			this.statusLabel.Text = "Solution " + this.solutionNameTextBox.Text + " written to " + this.outputFolderTextBox.Text + ".";
 		}
 

@@ -191,8 +191,8 @@ namespace System.Data.SqlClient
     }
 
     /// <summary>
-    /// Reads through MySqlConnector's reader; its schema table gives DataTypeName in lower case, as
-    /// SQL Server does.
+    /// Reads through MySqlConnector's reader; its schema table gives DataTypeName as the bare type
+    /// name in lower case, without a length, as SQL Server does.
     /// </summary>
     public class SqlDataReader : DbDataReader
     {
@@ -240,7 +240,7 @@ namespace System.Data.SqlClient
         public override long GetBytes(int ordinal, long dataOffset, byte[] buffer, int bufferOffset, int length) { return reader.GetBytes(ordinal, dataOffset, buffer, bufferOffset, length); }
         public override char GetChar(int ordinal) { return reader.GetChar(ordinal); }
         public override long GetChars(int ordinal, long dataOffset, char[] buffer, int bufferOffset, int length) { return reader.GetChars(ordinal, dataOffset, buffer, bufferOffset, length); }
-        public override string GetDataTypeName(int ordinal) { return reader.GetDataTypeName(ordinal).ToLowerInvariant(); }
+        public override string GetDataTypeName(int ordinal) { return reader.GetDataTypeName(ordinal).Split('(')[0].ToLowerInvariant(); }
         public override DateTime GetDateTime(int ordinal) { return reader.GetDateTime(ordinal); }
         public override decimal GetDecimal(int ordinal) { return reader.GetDecimal(ordinal); }
         public override double GetDouble(int ordinal) { return reader.GetDouble(ordinal); }

@@ -24,7 +24,7 @@ CREATE TABLE Invoice (
 CREATE TABLE InvoiceLine (
     InvoiceId int NOT NULL,
     LineNumber int NOT NULL,
-    Product varchar(40) NOT NULL,
+    Product char(40) NOT NULL,
     Quantity int NOT NULL,
     PRIMARY KEY (InvoiceId, LineNumber),
     CONSTRAINT FK_InvoiceLine_Invoice FOREIGN KEY (InvoiceId) REFERENCES Invoice (InvoiceId)
@@ -61,9 +61,9 @@ CREATE PROCEDURE GetAllFromInvoiceLine()
 BEGIN SELECT InvoiceLine.InvoiceId, InvoiceLine.LineNumber, InvoiceLine.Product, InvoiceLine.Quantity FROM InvoiceLine; END//
 CREATE PROCEDURE GetInvoiceLine(IN InvoiceId int, IN LineNumber int)
 BEGIN SELECT InvoiceLine.InvoiceId, InvoiceLine.LineNumber, InvoiceLine.Product, InvoiceLine.Quantity FROM InvoiceLine WHERE InvoiceLine.InvoiceId = InvoiceId AND InvoiceLine.LineNumber = LineNumber; END//
-CREATE PROCEDURE InsertInvoiceLine(IN InvoiceId int, IN LineNumber int, IN Product varchar(40), IN Quantity int)
+CREATE PROCEDURE InsertInvoiceLine(IN InvoiceId int, IN LineNumber int, IN Product char(40), IN Quantity int)
 BEGIN INSERT INTO InvoiceLine (InvoiceId, LineNumber, Product, Quantity) VALUES (InvoiceId, LineNumber, Product, Quantity); END//
-CREATE PROCEDURE UpdateInvoiceLine(IN InvoiceId int, IN LineNumber int, IN Product varchar(40), IN Quantity int)
+CREATE PROCEDURE UpdateInvoiceLine(IN InvoiceId int, IN LineNumber int, IN Product char(40), IN Quantity int)
 BEGIN UPDATE InvoiceLine SET InvoiceLine.Product = Product, InvoiceLine.Quantity = Quantity WHERE InvoiceLine.InvoiceId = InvoiceId AND InvoiceLine.LineNumber = LineNumber; END//
 CREATE PROCEDURE DeleteInvoiceLine(IN InvoiceId int, IN LineNumber int)
 BEGIN DELETE FROM InvoiceLine WHERE InvoiceLine.InvoiceId = InvoiceId AND InvoiceLine.LineNumber = LineNumber; END//
