@@ -36,6 +36,15 @@ namespace EntLibRepositoryGen.Tests
         }
 
         [Fact]
+        public void APredicateKeepsItsConditionWhenAnotherIsMade()
+        {
+            System.Predicate<Item> big = PredicateBuilder<Item>.MakePredicate(PredicateExpression.Sup("Count", 3));
+            PredicateBuilder<Item>.MakePredicate(PredicateExpression.Inf("Count", 3));
+
+            Assert.Equal(new[] { "beta", "Gamma" }, Items().FindAll(big).ConvertAll(i => i.Name));
+        }
+
+        [Fact]
         public void BetweenIsInclusiveWhileInfAndSupAreStrict()
         {
             Assert.Equal(new[] { "Alpha", "beta" }, Names(PredicateExpression.Between("Count", 1, 5)));

@@ -4,7 +4,7 @@ namespace Cs2Gen.Predicate
 {
     public class PredicateBuilder<T>
     {
-        static IPredicate innerPredicate;
+        IPredicate innerPredicate;
         
         /// <summary>
         /// Wraps an IPredicate as a Predicate&lt;T&gt;, for use with List&lt;T&gt;.FindAll and
@@ -12,15 +12,16 @@ namespace Cs2Gen.Predicate
         /// </summary>
         public static Predicate<T> MakePredicate(IPredicate predicate)
         {
-            innerPredicate = predicate;
+            PredicateBuilder<T> builder = new PredicateBuilder<T>();
+            builder.innerPredicate = predicate;
 
-            return new Predicate<T>(Predicate);
+            return new Predicate<T>(builder.Predicate);
         }
 
         /// <summary>
-        /// Reads innerPredicate each time it is invoked, not when the delegate was made.
+        /// Evaluates the predicate this builder was made with.
         /// </summary>
-        static bool Predicate(T item)
+        bool Predicate(T item)
         { 
            return innerPredicate.PredicateMethod(item);
         }
