@@ -125,6 +125,41 @@ namespace EntLibRepositoryGen.Tests
             Assert.Contains("db.AddOutParameter(command, \"CustomerId\",DbType.Int32,4);", factory);
             Assert.Contains("db.AddInParameter(command, \"Name\",DbType.String,customer.Name);", factory);
             Assert.Contains("domainObj.CustomerId = (int)db.GetParameterValue(command, \"CustomerId\");", factory);
+
+            string ledger = new EntityCommandFactory().BuildAddCommandRepository(new RepEntity("ledger", "ledger"), new AddCommand("LedgerInsertFactory", "AddLedger", null, null), "Shop.DataAccess");
+            Assert.Contains("LedgerInsertFactory: IInsertFactory<ledger>", ledger);
+            Assert.Contains("ConstructInsertCommand(Database db,ledger ledger)", ledger);
+        }
+
+        [Fact]
+        public void WideUnsignedMoneyAndKeywordColumnsKeepTheirTypesAndNames()
+        {
+            SqlTable table = new SqlTable("Transfer", "dbo");
+            string[][] columns = { new[] { "Amount", "bigint" }, new[] { "Level", "tinyint" }, new[] { "Price", "money" }, new[] { "class", "varchar(20)" } };
+            foreach (string[] column in columns)
+                table.Columns.Add(new SqlColumn(column[0]) { ColumnType = column[1] });
+
+            RepEntity transfer = SqlToEntity.ConvertToEntity(table);
+            Assert.Equal(new[] { "long", "Byte", "Decimal", "string" }, transfer.Properties.ConvertAll(p => p.CtsType));
+            Assert.Equal("Class", transfer.Properties[3].PropertyName);
+
+            GetAllCommand getAll = new GetAllCommand("GetAllTransfersSelectionFactory", "GetAllTransfers", null, null);
+            AddCommand add = new AddCommand("TransferInsertFactory", "AddTransfer", null, null);
+            for (int i = 0; i < columns.Length; i++)
+            {
+                RepProperty property = transfer.Properties[i];
+                getAll.OutputMappings.Add(new RepColumnMapping(columns[i][0], property.PropertyName, columns[i][1], property.CtsType, false, System.Data.ParameterDirection.Input, 8, false, false));
+                add.InputMappings.Add(new RepColumnMapping(columns[i][0], property.PropertyName, columns[i][1], property.CtsType, false, System.Data.ParameterDirection.Input, 8, false, false));
+            }
+            string factory = new EntityFactory("Shop.DataAccess", transfer, getAll).Build();
+            string insert = new EntityCommandFactory().BuildAddCommandRepository(transfer, add, "Shop.DataAccess");
+
+            Assert.Contains("transfer.Amount = Convert.ToInt64(reader[\"Amount\"]);", factory);
+            Assert.Contains("transfer.Level = Convert.ToByte(reader[\"Level\"]);", factory);
+            Assert.Contains("transfer.Price = Convert.ToDecimal(reader[\"Price\"]);", factory);
+            Assert.Contains("transfer.Class = Convert.ToString(reader[\"class\"]);", factory);
+            Assert.Contains("\"Amount\",DbType.Int64,transfer.Amount);", insert);
+            Assert.Contains("\"Level\",DbType.Byte,transfer.Level);", insert);
         }
 
         [Fact]
@@ -142,6 +177,10 @@ namespace EntLibRepositoryGen.Tests
 
             getMany.InputMappings.RemoveAt(1);
             Assert.Contains("ISelectionFactory<int> selectionFactory", new EntityRepository("Shop.DataAccess", line).Build());
+
+            getMany.InputMappings.Clear();
+            identity = new CommandIdentity(line, getMany, "Shop.DataAccess").Build();
+            Assert.Equal(identity.IndexOf("public GetInvoiceLinesIdentity("), identity.LastIndexOf("public GetInvoiceLinesIdentity("));
         }
 
         [Fact]

@@ -66,16 +66,17 @@ namespace EntLibRepositoryGen.Gui
             // tested before "char", and exact names come before substring tests. Example:
             // "varbinary" gives Byte[], "nvarchar(50)" gives string, and "smalldatetime" gives
             // DateTime. Any type matching no rule falls through to string.
-            if (sqlType == "bigint" || sqlType == "int" || sqlType == "smallint" || sqlType == "long" || sqlType == "short") ctsType = "int";
+            if (sqlType == "bigint" || sqlType == "long") ctsType = "long";
+            else if (sqlType == "int" || sqlType == "smallint" || sqlType == "short") ctsType = "int";
             else if (sqlType.IndexOf("binary") != -1 || sqlType == "image" || sqlType == "timestamp") ctsType = "Byte[]";
             else if (sqlType.ToLower() == "bit") ctsType = "bool";
             else if (sqlType.IndexOf("char") != -1 || sqlType.IndexOf("text") != -1 || sqlType.IndexOf("xml") != -1) ctsType = "string";
             else if (sqlType.IndexOf("datetime") != -1) ctsType = "DateTime";
-            else if (sqlType.IndexOf("decimal") != -1 || sqlType.IndexOf("numeric") != -1 || sqlType.IndexOf("smallmoney") != -1 || sqlType.IndexOf("currency") != -1 || sqlType.IndexOf("decimal") != -1) ctsType = "Decimal";
+            else if (sqlType.IndexOf("decimal") != -1 || sqlType.IndexOf("numeric") != -1 || sqlType.IndexOf("money") != -1 || sqlType.IndexOf("currency") != -1 || sqlType.IndexOf("decimal") != -1) ctsType = "Decimal";
             else if (sqlType.IndexOf("float") != -1 || sqlType.IndexOf("double") != -1) ctsType = "Double";
             else if (sqlType == "real" || sqlType == "single") ctsType = "Single";
             else if (sqlType == "sql_variant") ctsType = "Object";
-            else if (sqlType == "tinyint") ctsType = "SByte";
+            else if (sqlType == "tinyint") ctsType = "Byte";
             else if (sqlType == "uniqueidentifier" || sqlType == "guid") ctsType = "Guid";
             else if (sqlType == "byte") ctsType = "Byte";
             else ctsType = "string";

@@ -19,7 +19,7 @@ namespace EntLibRepositoryGen.Gui
 
             DirectoryTreeNode columns = new DirectoryTreeNode("Columns");
 
-            SqlRelationCollection parentRelations = relations.GetParentRelations(table);
+            SqlRelationCollection parentRelations = relations.GetChildRelations(table);
 
             // Three passes order the columns: primary keys first, then plain columns, then foreign
             // keys, each keeping table order.
@@ -28,17 +28,17 @@ namespace EntLibRepositoryGen.Gui
 
             // A primary key that is also a foreign key is listed only once, with the first group.
             foreach (SqlColumn val in table.Columns)
-                if (!val.IsPrimaryKey && !IsForeignkey(val.ColumnName, relations)) columns.Nodes.Add(new ColumnTreeNode(val, false));
+                if (!val.IsPrimaryKey && !IsForeignkey(val.ColumnName, parentRelations)) columns.Nodes.Add(new ColumnTreeNode(val, false));
 
             foreach (SqlColumn val in table.Columns)
-                if (!val.IsPrimaryKey && IsForeignkey(val.ColumnName, relations)) columns.Nodes.Add(new ColumnTreeNode(val, true));
+                if (!val.IsPrimaryKey && IsForeignkey(val.ColumnName, parentRelations)) columns.Nodes.Add(new ColumnTreeNode(val, true));
 
             Nodes.Add(columns);
         }
 
         /// <summary>
-        /// Matches by column name alone across every relation, not only those on this table, so a
-        /// same-named column in another table also counts as a foreign key.
+        /// Matches by column name across the given relations; the constructor passes only those in
+        /// which this table holds the foreign key.
         /// </summary>
         public bool IsForeignkey(string columnName, SqlRelationCollection relations)
         {

@@ -44,8 +44,8 @@ namespace EntLibRepositoryGen.Repository
         #region Public Method
         /// <summary>
         /// The output order is usings, namespace, class, then a field and property pair per
-        /// mapping, then the two constructors. With no input mappings the class holds only the two
-        /// constructors, and both take no parameters.
+        /// mapping, then the two constructors. With no input mappings the class holds only the
+        /// parameterless constructor.
         /// </summary>
         public string Build()
         {
@@ -68,7 +68,8 @@ namespace EntLibRepositoryGen.Repository
             }
 
             constructorBuilder.Append(BuildDefaultConstructor());
-            constructorBuilder.Append(BuildCompleteConstructor());
+            if (Command.InputMappings.Count > 0)
+                constructorBuilder.Append(BuildCompleteConstructor());
 
             constructorBuilder.Append("\t}" + Environment.NewLine);
             constructorBuilder.Append("}" + Environment.NewLine);

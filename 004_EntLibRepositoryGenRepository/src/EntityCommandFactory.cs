@@ -447,11 +447,10 @@ namespace EntLibRepositoryGen.Repository
             sb.Append(System.Environment.NewLine);
             sb.Append("namespace " + Namespace + System.Environment.NewLine);
             sb.Append("{" + System.Environment.NewLine);
-            // The generic argument uses FormatEntity(EntityName), while the method parameter below
-            // uses EntityName unchanged. The generated class matches its interface only when both
-            // texts name the same type.
+            // The generic argument and the method parameter below both use EntityName unchanged,
+            // as the repository's IInsertFactory does.
             sb.Append("\tinternal class " + command.CommandFactoryName 
-                + ": IInsertFactory<" + EntityString.FormatEntity(entity.EntityName) + ">" + System.Environment.NewLine);
+                + ": IInsertFactory<" + entity.EntityName + ">" + System.Environment.NewLine);
             sb.Append("\t{" + System.Environment.NewLine);
             sb.Append("\t\tpublic DbCommand ConstructInsertCommand(Database db,"
                 + entity.EntityName + " "
@@ -553,8 +552,8 @@ namespace EntLibRepositoryGen.Repository
             sb.Append(System.Environment.NewLine);
             sb.Append("namespace " + Namespace + System.Environment.NewLine);
             sb.Append("{" + System.Environment.NewLine);
-            // The generic argument and the parameter type both use EntityName unchanged, unlike
-            // the insert factory, which formats the generic argument.
+            // The generic argument and the parameter type both use EntityName unchanged, as in
+            // the insert factory.
             sb.Append("\tinternal class " + command.CommandFactoryName + ": IUpdateFactory<" + entity.EntityName + ">" + System.Environment.NewLine);
             sb.Append("\t{" + System.Environment.NewLine);
             sb.Append("\t\tpublic DbCommand ConstructUpdateCommand(Database db,"

@@ -21,7 +21,7 @@ namespace EntLibRepositoryGen.Repository
                                                   @"|implicit|ref|ushort|continue|in|return|using|decimal|int|sbyte|virtual" +
                                                   @"|default|interface|sealed|volatile|delegate|internal|short|void|do|is" +
                                                   @"|sizeof|while|double|lock|stackalloc|else|long|static|enum|namespace|string)(?<end>\b)",
-                                                  RegexOptions.IgnoreCase);
+                                                  RegexOptions.None);
 
         /// <summary>
         /// Lowercases the first letter and adds "_" when the result trips the keyword pattern. For

@@ -19,8 +19,10 @@ namespace EntLibRepositoryGen.Repository
 
             sqlType = sqlType.ToLower();
 
-            // bigint is converted with ToInt32 too, so the generated code narrows 64-bit values.
-            if (sqlType == "bigint" || sqlType == "int" || sqlType == "smallint" || sqlType == "long" || sqlType == "short")
+            if (sqlType == "bigint" || sqlType == "long")
+                temp = "Convert.ToInt64(reader[\"" + parameterName + "\"])";
+
+            else if (sqlType == "int" || sqlType == "smallint" || sqlType == "short")
                 temp = "Convert.ToInt32(reader[\"" + parameterName + "\"])";
 
             else if (sqlType.IndexOf("binary") != -1 || sqlType == "image" || sqlType == "timestamp")
@@ -35,7 +37,7 @@ namespace EntLibRepositoryGen.Repository
             else if (sqlType.IndexOf("datetime") != -1)
                 temp = "Convert.ToDateTime(reader[\"" + parameterName + "\"])";
 
-            else if (sqlType.IndexOf("decimal") != -1 || sqlType.IndexOf("numeric") != -1 || sqlType.IndexOf("smallmoney") != -1 || sqlType.IndexOf("currency") != -1 || sqlType.IndexOf("decimal") != -1)
+            else if (sqlType.IndexOf("decimal") != -1 || sqlType.IndexOf("numeric") != -1 || sqlType.IndexOf("money") != -1 || sqlType.IndexOf("currency") != -1 || sqlType.IndexOf("decimal") != -1)
                 temp = "Convert.ToDecimal(reader[\"" + parameterName + "\"])";
 
             else if (sqlType.IndexOf("float") != -1 || sqlType.IndexOf("double") != -1)
@@ -48,7 +50,7 @@ namespace EntLibRepositoryGen.Repository
                 temp = "reader[\"" + parameterName + "\"]";
 
             else if (sqlType == "tinyint")
-                temp = "Convert.ToSByte(reader[\"" + parameterName + "\"])";
+                temp = "Convert.ToByte(reader[\"" + parameterName + "\"])";
 
             else if (sqlType == "uniqueidentifier" || sqlType == "guid")
                 temp = "(Guid) reader[\"" + parameterName + "\"]";
@@ -72,8 +74,10 @@ namespace EntLibRepositoryGen.Repository
 
             sqlType = sqlType.ToLower();
 
-            // bigint and long map to Int32 here, in line with the reader conversion above.
-            if (sqlType == "bigint" || sqlType == "int" || sqlType == "smallint" || sqlType == "long" || sqlType == "short")
+            if (sqlType == "bigint" || sqlType == "long")
+                temp = "DbType.Int64";
+
+            else if (sqlType == "int" || sqlType == "smallint" || sqlType == "short")
                 temp = "DbType.Int32";
 
             else if (sqlType.IndexOf("binary") != -1 || sqlType == "image" || sqlType == "timestamp")
@@ -88,7 +92,7 @@ namespace EntLibRepositoryGen.Repository
             else if (sqlType.IndexOf("datetime") != -1)
                 temp = "DbType.DateTime";
 
-            else if (sqlType.IndexOf("decimal") != -1 || sqlType.IndexOf("numeric") != -1 || sqlType.IndexOf("smallmoney") != -1 || sqlType.IndexOf("currency") != -1 || sqlType.IndexOf("decimal") != -1)
+            else if (sqlType.IndexOf("decimal") != -1 || sqlType.IndexOf("numeric") != -1 || sqlType.IndexOf("money") != -1 || sqlType.IndexOf("currency") != -1 || sqlType.IndexOf("decimal") != -1)
                 temp = "DbType.Decimal";
 
             else if (sqlType.IndexOf("float") != -1 || sqlType.IndexOf("double") != -1)
@@ -101,7 +105,7 @@ namespace EntLibRepositoryGen.Repository
                 temp = "DbType.Object";
 
             else if (sqlType == "tinyint")
-                temp = "DbType.SByte"; 
+                temp = "DbType.Byte"; 
 
             else if (sqlType == "uniqueidentifier" || sqlType == "guid")
                 temp = "DbType.Guid"; 

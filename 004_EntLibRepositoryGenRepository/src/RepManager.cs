@@ -264,12 +264,12 @@ namespace EntLibRepositoryGen.Repository
             uiProject.FormFiles.Add(new WindowsFormFile("Form1", solutionName + ".Gui"));
             uiProject.Files.Add(new VisualStudioProgramFile(solutionName + ".Gui","Form1"));
 
-            // The connection string is inserted raw; quotes, ampersands or angle brackets in it
-            // produce invalid XML.
+            // The connection string is escaped, so quotes, ampersands or angle brackets in it keep
+            // the XML valid.
             uiProject.NoneIncludeFiles.Add(new ConfigurationFile(@"<?xml version=""1.0"" encoding=""utf-8"" standalone=""yes""?>
                                                                                                                     <configuration>
                                                                                                                       <connectionStrings>
-                                                                                                                        <add name=""" + this.SolutionName + @"ConnectionString"" connectionString=""" + this.DatabaseConnectionsString + @""" providerName=""System.Data.SqlClient"" />
+                                                                                                                        <add name=""" + this.SolutionName + @"ConnectionString"" connectionString=""" + System.Security.SecurityElement.Escape(this.DatabaseConnectionsString) + @""" providerName=""System.Data.SqlClient"" />
                                                                                                                       </connectionStrings>
                                                                                                                     </configuration>"));
 
