@@ -48,6 +48,7 @@ namespace EntLibRepositoryGen.Tests
             string sln = File.ReadAllText(Path.Combine(folder, "Shop.sln"));
             Assert.Contains("\"Shop.Core\",\"Shop.Core\\Shop.Core.csproj\", \"" + VisualStudioGuidhelper.FormatGuid(library.ProjectGuid) + "\"", sln);
             Assert.Contains("\"Shop.App\",\"Shop.App\\Shop.App.csproj\", \"" + VisualStudioGuidhelper.FormatGuid(application.ProjectGuid) + "\"", sln);
+            Assert.Contains("Project(\"{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}\") = \"Shop.Core\"", sln);
 
             string libraryFolder = Path.Combine(folder, "Shop.Core");
             string libraryProject = Path.Combine(libraryFolder, "Shop.Core.csproj");
@@ -64,6 +65,7 @@ namespace EntLibRepositoryGen.Tests
             Assert.Contains("<Reference Include=\"System.Windows.Forms\" />", text);
             Assert.Contains("<SubType>Form</SubType>", text);
             Assert.Contains("<DependentUpon>MainForm.cs</DependentUpon>", text);
+            Assert.Contains("[STAThread]" + System.Environment.NewLine + "\t\tstatic void Main", File.ReadAllText(Path.Combine(applicationFolder, "Program.cs")));
             Assert.Equal("App.config", Items(applicationProject, "None").Single().GetAttribute("Include"));
             XmlElement reference = Items(applicationProject, "ProjectReference").Single();
             Assert.Equal("..\\Shop.Core\\Shop.Core.csproj", reference.GetAttribute("Include"));

@@ -67,6 +67,9 @@ namespace EntLibRepositoryGen.VisualStudio
             sb.Append("{" + Environment.NewLine + Environment.NewLine);
             sb.Append("\tclass Program" + Environment.NewLine);
             sb.Append("\t{" + Environment.NewLine);
+            // Windows Forms needs a single-threaded apartment for the clipboard, drag and drop and
+            // the common dialogs.
+            sb.Append("\t\t[STAThread]" + Environment.NewLine);
             sb.Append("\t\tstatic void Main(string[] args)" + Environment.NewLine);
             sb.Append("\t\t{" + Environment.NewLine);
             // These two calls have to come before Application.Run, because text rendering cannot

@@ -77,10 +77,10 @@ namespace EntLibRepositoryGen.VisualStudio
             foreach (VisualStudioProject project in Projects)
             {
                 VisualStudioProject currentProject = project;
-                // Each entry gets the project's own GUID in both the type slot and the identity
-                // slot, and assumes the project file sits at Name\Name.csproj under the solution
-                // folder.
-                slnFileText += "Project(\"" + VisualStudioGuidhelper.FormatGuid(currentProject.ProjectGuid) + "\") = \"" + currentProject.ProjectName + "\",\"" + currentProject.ProjectName + "\\" + currentProject.ProjectName + ".csproj\", \"" + VisualStudioGuidhelper.FormatGuid(currentProject.ProjectGuid) + "\"" + Environment.NewLine;
+                // Each entry gets the C# project type GUID in the type slot and the project's own
+                // GUID in the identity slot, and assumes the project file sits at Name\Name.csproj
+                // under the solution folder.
+                slnFileText += "Project(\"{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}\") = \"" + currentProject.ProjectName + "\",\"" + currentProject.ProjectName + "\\" + currentProject.ProjectName + ".csproj\", \"" + VisualStudioGuidhelper.FormatGuid(currentProject.ProjectGuid) + "\"" + Environment.NewLine;
                 slnFileText += "EndProject" + Environment.NewLine;
             }
 
