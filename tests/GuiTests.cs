@@ -105,7 +105,7 @@ namespace EntLibRepositoryGen.Tests
                 TreeNode database = Find<TreeView>(main, "databaseTreeView").Nodes[0];
                 Assert.Equal(new[] { 3, 2, 15 }, database.Nodes.Cast<TreeNode>().Select(n => n.Nodes.Count));
                 Assert.Contains("CREATE TABLE BackEndSample.[InvoiceLine]", Find<SqlEditor>(main, "sqlEditor").Text);
-                Assert.Contains("CREATE PROCEDURE GetInvoiceByCustomer", Find<SqlEditor>(main, "sqlEditor").Text);
+                Assert.Contains("CREATE PROCEDURE BackEndSample.GetInvoiceByCustomer", Find<SqlEditor>(main, "sqlEditor").Text);
                 RepEntityTreeView entities = Find<RepEntityTreeView>(main, "entityTreeView");
                 Assert.Equal(new[] { "Customer", "Invoice", "InvoiceLine" }, entities.Nodes.Cast<TreeNode>().Select(n => n.Text));
 

@@ -34,6 +34,7 @@ namespace EntLibRepositoryGen.Tests
             Assert.Equal(new[] { "InvoiceId", "LineNumber" }, line.Primarykey.ConvertAll(c => c.ColumnName));
             Assert.False(line.Columns["InvoiceId"].IsAutoIncrement);
             Assert.Equal("char(40)", line.Columns["Product"].ColumnType);
+            Assert.Equal("varchar(1000)", tables.Find(t => t.TableName == "Invoice").Columns["Note"].ColumnType);
         }
 
         [Fact]
@@ -121,9 +122,34 @@ namespace EntLibRepositoryGen.Tests
             Assert.Contains("@Product char(40),", script);
             Assert.DoesNotContain("char(40)(", script);
             Assert.Contains("PRIMARY KEY ([InvoiceId],[LineNumber]);", script);
-            Assert.Contains("CREATE PROCEDURE GetInvoiceLine" + Environment.NewLine + "(" + Environment.NewLine + "	@InvoiceId int,	@LineNumber int", script);
+            Assert.Contains("CREATE PROCEDURE BackEndSample.GetInvoiceLine" + Environment.NewLine + "(" + Environment.NewLine + "	@InvoiceId int,	@LineNumber int", script);
             Assert.Contains("UPDATE BackEndSample.[InvoiceLine] SET [Product]=@Product,[Quantity]=@Quantity" + Environment.NewLine + "WHERE [InvoiceId]=@InvoiceId AND [LineNumber]=@LineNumber", script);
             Assert.Contains("DELETE FROM BackEndSample.[InvoiceLine]" + Environment.NewLine + "WHERE [InvoiceId]=@InvoiceId AND [LineNumber]=@LineNumber", script);
+        }
+
+        [Fact]
+        public void ScriptOfATableWithTwoRelationsToOneParentAndAnIdentityOutsideItsKey()
+        {
+            SqlTable transfer = new SqlTable("Transfer", "Bank");
+            foreach (string name in new[] { "TransferId", "Serial", "FromAccountId", "ToAccountId" })
+                transfer.Columns.Add(new SqlColumn(name) { ColumnType = "int", IsPrimaryKey = name == "TransferId", IsAutoIncrement = name == "Serial" });
+            SqlRelationCollection relations = new SqlRelationCollection();
+            foreach (string name in new[] { "FromAccountId", "ToAccountId" })
+                relations.Add(new SqlRelation("FK_Transfer_" + name, "Account", "Transfer") { Relations = { new SqlRelationColumn(name, "AccountId") } });
+            StringWriter text = new StringWriter();
+            SqlScriptWriter writer = new SqlScriptWriter(text);
+            writer.DropProcedureIfExists = true;
+
+            writer.WriteGetManyOfProcedure(transfer, relations);
+            writer.WriteUpdateProcedure(transfer);
+            writer.WriteCountProcedure(transfer);
+            string script = text.ToString();
+
+            Assert.Contains("CREATE PROCEDURE Bank.GetTransferByAccount" + Environment.NewLine, script);
+            Assert.Contains("CREATE PROCEDURE Bank.GetTransferByAccountToAccountId" + Environment.NewLine, script);
+            Assert.Contains("UPDATE Bank.[Transfer] SET [FromAccountId]=@FromAccountId,[ToAccountId]=@ToAccountId" + Environment.NewLine, script);
+            Assert.Contains("DROP PROCEDURE Bank.CountTransfers" + Environment.NewLine + "GO", script);
+            Assert.Contains("CREATE PROCEDURE Bank.CountTransfers" + Environment.NewLine, script);
         }
     }
 }

@@ -18,9 +18,9 @@ namespace EntLibRepositoryGen.Data
             string result = string.Empty;
             dataType = dataType.ToLower();
 
-            // bigint, long and smallint all map to int here. A bigint value outside the int range
-            // will not fit the generated parameter or column.
-            if (dataType == "bigint" || dataType == "int" || dataType == "smallint" || dataType == "long" || dataType == "short")
+            if (dataType == "bigint" || dataType == "long")
+                result = "bigint";
+            else if (dataType == "int" || dataType == "smallint" || dataType == "short")
                 result = "int";
             else if (dataType.IndexOf("binary") != -1 || dataType == "timestamp")
                 result = "VarBinary";
@@ -40,7 +40,7 @@ namespace EntLibRepositoryGen.Data
                 result = dataType;
             else if (dataType.IndexOf("numeric") != -1)
                 result = dataType;
-            else if (dataType.IndexOf("smallmoney") != -1)
+            else if (dataType.IndexOf("money") != -1)
                 result = dataType;
             else if (dataType.IndexOf("currency") != -1)
                 result = dataType;
@@ -72,7 +72,9 @@ namespace EntLibRepositoryGen.Data
         {
             dataType = dataType.ToLower();
 
-            if (dataType == "bigint" || dataType == "int" || dataType == "smallint" || dataType == "long" || dataType == "short")
+            if (dataType == "bigint" || dataType == "long")
+                return SqlDbType.BigInt;
+            else if (dataType == "int" || dataType == "smallint" || dataType == "short")
                 return SqlDbType.Int;
             else if (dataType.IndexOf("binary") != -1 || dataType == "timestamp")
                 return SqlDbType.VarBinary;
@@ -92,6 +94,8 @@ namespace EntLibRepositoryGen.Data
                 return SqlDbType.Decimal;
             else if (dataType.IndexOf("smallmoney") != -1)
                 return SqlDbType.SmallMoney;
+            else if (dataType.IndexOf("money") != -1)
+                return SqlDbType.Money;
             else if (dataType.IndexOf("currency") != -1)
                 return SqlDbType.Money;
             else if (dataType.IndexOf("float") != -1 || dataType.IndexOf("double") != -1)

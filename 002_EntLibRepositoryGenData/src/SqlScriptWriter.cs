@@ -20,7 +20,7 @@ namespace EntLibRepositoryGen.Data
 
         private TextWriter writer = null;
         /// <summary>
-        /// When true, each procedure method except WriteCountProcedure first emits an IF EXISTS ...
+        /// When true, each procedure method first emits an IF EXISTS ...
         /// DROP PROCEDURE batch ending in GO, so the script can be run again against a database
         /// that already has the procedures.
         /// </summary>
@@ -124,10 +124,9 @@ namespace EntLibRepositoryGen.Data
             if (DropProcedureIfExists)
                 this.WriteDropProcedure(table.TableSchema, "GetAllFrom" + SqlString.FormatString(table.TableName));
 
-            // The procedure name carries no schema, so it is created in the caller's default
-            // schema, while the drop batch checks and drops schema.name. These only match when the
-            // default schema is the table's schema.
-            writer.Write("CREATE PROCEDURE GetAllFrom" + SqlString.FormatString(table.TableName) + Environment.NewLine);//write procedure name
+            // Every procedure is created in the table's schema, where the drop batch checks and
+            // drops it.
+            writer.Write("CREATE PROCEDURE " + table.TableSchema + ".GetAllFrom" + SqlString.FormatString(table.TableName) + Environment.NewLine);//write procedure name
             writer.Write("AS" + Environment.NewLine);
             writer.Write("SELECT ");
             foreach (SqlColumn column in table.Columns)                              //write columns
@@ -157,7 +156,7 @@ namespace EntLibRepositoryGen.Data
             // rows on all key columns joined with AND. For a table with no key nothing is written.
             if (HasPrimarykey(table))
             {
-                writer.Write("CREATE PROCEDURE Get" + SqlString.FormatString(table.TableName) + Environment.NewLine + "(" + Environment.NewLine);//write procedure name
+                writer.Write("CREATE PROCEDURE " + table.TableSchema + ".Get" + SqlString.FormatString(table.TableName) + Environment.NewLine + "(" + Environment.NewLine);//write procedure name
                 foreach (SqlColumn column in table.Columns)          //write procedure arguments							
                     if (column.IsPrimaryKey)
                     {
@@ -219,9 +218,11 @@ namespace EntLibRepositoryGen.Data
             SqlRelationCollection childRelations = relations.GetChildRelations(table);
             SqlColumnCollection childColumns = null;
             SqlColumn column;
+            List<string> procedureNames = new List<string>();
+            string procedureName;
 
-            // If several relations point from this table to the same parent, each one emits a
-            // procedure with the same name, and the second CREATE will fail.
+            // When several relations point from this table to the same parent, the later ones add
+            // their foreign key column to the name, so no two procedures share a name.
             foreach (SqlRelation relation in childRelations)
             {
                 childColumns = new SqlColumnCollection();
@@ -237,11 +238,15 @@ namespace EntLibRepositoryGen.Data
 
                 if (childColumns.Count > 0)
                 {
-                    if (DropProcedureIfExists)
-                        this.WriteDropProcedure(table.TableSchema, "Get" + SqlString.FormatString(relation.TableName) + "By" + relation.ParentTableName);
+                    procedureName = "Get" + SqlString.FormatString(relation.TableName) + "By" + SqlString.FormatString(relation.ParentTableName);
+                    if (procedureNames.Contains(procedureName))
+                        procedureName += SqlString.FormatString(relation.Relations[0].ForeignkeyColumnName);
+                    procedureNames.Add(procedureName);
 
-                    writer.Write("CREATE PROCEDURE Get" + SqlString.FormatString(relation.TableName) + "By" +
-                                 relation.ParentTableName + Environment.NewLine + "(");
+                    if (DropProcedureIfExists)
+                        this.WriteDropProcedure(table.TableSchema, procedureName);
+
+                    writer.Write("CREATE PROCEDURE " + table.TableSchema + "." + procedureName + Environment.NewLine + "(");
 
                     counter = 0;
                     foreach (SqlColumn column1 in childColumns)
@@ -301,7 +306,7 @@ namespace EntLibRepositoryGen.Data
 
             if (HasNoPrimaryOrIdentityColumn(table))
             {
-                writer.Write("CREATE PROCEDURE Insert" + SqlString.FormatString(table.TableName) + Environment.NewLine + "(" + Environment.NewLine);					//write the procedure name
+                writer.Write("CREATE PROCEDURE " + table.TableSchema + ".Insert" + SqlString.FormatString(table.TableName) + Environment.NewLine + "(" + Environment.NewLine);					//write the procedure name
                 // Every column becomes a parameter, including identity columns. This keeps the
                 // parameter list identical to the table's column list, so callers can pass values
                 // positionally.
@@ -384,7 +389,7 @@ namespace EntLibRepositoryGen.Data
             if (HasPrimarykey(table))            
                 if (HasNoPrimaryOrIdentityColumn(table))
                 {
-                    writer.Write("CREATE PROCEDURE Update" + SqlString.FormatString(table.TableName) + Environment.NewLine + "(");
+                    writer.Write("CREATE PROCEDURE " + table.TableSchema + ".Update" + SqlString.FormatString(table.TableName) + Environment.NewLine + "(");
                     // Every column, including the key columns, is taken as a parameter. The key
                     // columns are used only in the WHERE clause.
                     foreach (SqlColumn column in table.Columns)	//write procedure argumetns
@@ -401,10 +406,10 @@ namespace EntLibRepositoryGen.Data
                     writer.Write("AS" + Environment.NewLine);
                     writer.Write("UPDATE " + table.TableSchema + ".[" + table.TableName + "] SET ");					//write procedure body
                     counter = 0;
-                    // Identity columns that are not part of the key are still put in the SET list,
-                    // and SQL Server rejects updates to identity columns.
+                    // Identity columns are left out of the SET list, since SQL Server rejects
+                    // updates to them.
                     foreach (SqlColumn column in table.Columns)								//write the columns in the update clause
-                        if (!column.IsPrimaryKey)
+                        if (!column.IsPrimaryKey && !column.IsAutoIncrement)
                         {
                             if (counter == 0)
                                 counter++;
@@ -446,7 +451,7 @@ namespace EntLibRepositoryGen.Data
             // every part of it.
             if (HasPrimarykey(table))
             {
-                writer.Write("CREATE PROCEDURE Delete" + SqlString.FormatString(table.TableName) + Environment.NewLine + "(" + Environment.NewLine);		//write the procedure name
+                writer.Write("CREATE PROCEDURE " + table.TableSchema + ".Delete" + SqlString.FormatString(table.TableName) + Environment.NewLine + "(" + Environment.NewLine);		//write the procedure name
                 foreach (SqlColumn column in table.Columns)				//write procedure arguments
                     if (column.IsPrimaryKey)
                     {
@@ -482,12 +487,14 @@ namespace EntLibRepositoryGen.Data
 
         /// <summary>
         /// The name is Count followed by the formatted table name and a literal s, for example
-        /// Order gives CountOrders. No drop batch is written, so rerunning the script fails when
-        /// the procedure already exists.
+        /// Order gives CountOrders.
         /// </summary>
         public void WriteCountProcedure(SqlTable table)
         {
-            writer.Write("CREATE PROCEDURE Count" + SqlString.FormatString(table.TableName) + "s" + Environment.NewLine);			//write procedure name
+            if (DropProcedureIfExists)
+                this.WriteDropProcedure(table.TableSchema, "Count" + SqlString.FormatString(table.TableName) + "s");
+
+            writer.Write("CREATE PROCEDURE " + table.TableSchema + ".Count" + SqlString.FormatString(table.TableName) + "s" + Environment.NewLine);			//write procedure name
             writer.Write("AS" + Environment.NewLine);
             writer.Write("SELECT  COUNT(*) ");			//write procedure body
             writer.Write("FROM " + table.TableSchema + ".[" + table.TableName + "]" + Environment.NewLine);		//write table name
@@ -712,7 +719,10 @@ namespace EntLibRepositoryGen.Data
             DataTable dt = connection.GetSchema("tables", new string[] { null, null, tableName });
 
             if (dt == null || dt.Rows.Count == 0)
+            {
+                connection.Close();
                 throw new SqlDataException("table not found .");
+            }
 
             // If the name belongs to a view, an empty SqlTable is returned without columns instead
             // of an error.
@@ -768,14 +778,13 @@ namespace EntLibRepositoryGen.Data
                 column.IsPrimaryKey = Convert.ToBoolean(row["IsKey"]);
                 column.ColumnType = row["DataTypeName"].ToString();
 
-                // Any type containing char, such as varchar or nchar, gets a length. Lengths of
-                // 255 or more are capped at 255, which also covers the large size reported for
-                // varchar(max).
+                // Any type containing char, such as varchar or nchar, gets a length. A length over
+                // 8000, the large size reported for varchar(max), is written as max.
                 if (column.ColumnType.Contains("char"))
-                    if (Convert.ToInt32(row["ColumnSize"]) < 255)
+                    if (Convert.ToInt32(row["ColumnSize"]) <= 8000)
                         column.ColumnType = column.ColumnType + "(" + Convert.ToString(row["ColumnSize"]) + ")";
                     else
-                        column.ColumnType = column.ColumnType + "(255)";
+                        column.ColumnType = column.ColumnType + "(max)";
 
                 column.IsAllowDbNull = Convert.ToBoolean(row["AllowDBNull"]);
                 column.IsAutoIncrement = Convert.ToBoolean(row["IsAutoIncrement"]);
@@ -958,7 +967,10 @@ namespace EntLibRepositoryGen.Data
             DataTable dtProcedures = connection.GetSchema("Procedures", new string[] { null, null, procedureName });
 
             if (dtProcedures == null || dtProcedures.Rows.Count == 0)
+            {
+                connection.Close();
                 throw new SqlDataException("stored procedure not found .");
+            }
 
             SqlProcedure procedure = new SqlProcedure(dtProcedures.Rows[0]["SPECIFIC_NAME"].ToString(), dtProcedures.Rows[0]["SPECIFIC_SCHEMA"].ToString());
 
@@ -966,9 +978,10 @@ namespace EntLibRepositoryGen.Data
 
             foreach (DataRow row in dtProcedureParameters.Rows)
             {
-                // All parameter rows are taken here, including a return-value row, unlike the
-                // listing methods that skip names of one character or fewer.
-                procedure.InputParameters.Add(GetParameter(row));
+                // As in the listing methods, names of one character or fewer are skipped, which
+                // drops the unnamed return-value row.
+                if (row["PARAMETER_NAME"].ToString().Length > 1)
+                    procedure.InputParameters.Add(GetParameter(row));
             }
             
             connection.Close();

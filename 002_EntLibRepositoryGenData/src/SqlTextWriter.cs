@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 
@@ -185,6 +186,8 @@ namespace EntLibRepositoryGen.Data
             SqlRelationCollection childRelations = relations.GetChildRelations(table);
             SqlColumnCollection foreignKeyColumns;
             SqlColumn column;
+            List<string> procedureNames = new List<string>();
+            string procedureName;
             foreach (SqlRelation childRelation in childRelations)
             {
                 
@@ -201,7 +204,12 @@ namespace EntLibRepositoryGen.Data
 
                 if (foreignKeyColumns.Count > 0)
                 {
-                    this.writer.Write("CREATE PROCEDURE Get" + SqlString.FormatString(childRelation.TableName) + "sOf" + childRelation.ParentTableName + "(");
+                    // A later relation to the same parent adds its foreign key column to the name.
+                    procedureName = "Get" + SqlString.FormatString(childRelation.TableName) + "sOf" + SqlString.FormatString(childRelation.ParentTableName);
+                    if (procedureNames.Contains(procedureName))
+                        procedureName += SqlString.FormatString(childRelation.Relations[0].ForeignkeyColumnName);
+                    procedureNames.Add(procedureName);
+                    this.writer.Write("CREATE PROCEDURE " + procedureName + "(");
 
                     iColumnCount = 0;
                     foreach (SqlColumn c in foreignKeyColumns)
@@ -313,7 +321,7 @@ namespace EntLibRepositoryGen.Data
         /// <summary>
         /// Writes the update procedure only when the table has a key and at least one other
         /// updatable column. Every column, keys included, becomes a parameter. Key columns appear
-        /// only in WHERE, not in SET. A non-key identity column would still be placed in SET.
+        /// only in WHERE, not in SET. A non-key identity column is left out of SET as well.
         /// </summary>
         public void WriteUpdateProcedure(SqlTable table)
         {
@@ -341,7 +349,7 @@ namespace EntLibRepositoryGen.Data
                     foreach (SqlColumn c in table.Columns)
                     {
                         column = c;
-                        if (!column.IsPrimaryKey)
+                        if (!column.IsPrimaryKey && !column.IsAutoIncrement)
                         {
                             if (iColumnCount == 0)
                                 iColumnCount++;

@@ -18,6 +18,7 @@ CREATE TABLE Invoice (
     CustomerId int NOT NULL,
     IssuedOn datetime NOT NULL,
     Total decimal(10,2) NULL,
+    Note varchar(1000) NULL,
     CONSTRAINT FK_Invoice_Customer FOREIGN KEY (CustomerId) REFERENCES Customer (CustomerId)
 ) ENGINE=InnoDB;
 
