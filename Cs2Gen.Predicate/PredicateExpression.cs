@@ -26,8 +26,7 @@ namespace Cs2Gen.Predicate
         /// </summary>
         public static stringPredicate EndWith(string propertyName, string value)
         {
-            stringPredicate pred = new stringPredicate(stringCondition.EndWith, propertyName, value);
-            return pred;
+            return new stringPredicate(stringCondition.EndWith, propertyName, value);
         }
 
         public static stringPredicate EndWithMatchCase(string propertyName, string value)

@@ -16,9 +16,8 @@ namespace Cs2Gen.Predicate
             
             // The property must exist and be public. Otherwise pi is null and the next line
             // throws.
-            PropertyInfo pi = (PropertyInfo)obj.GetType().GetProperty(Property);
-            object v = pi.GetValue(obj, null);
-            return  v;
+            PropertyInfo pi = obj.GetType().GetProperty(Property);
+            return pi.GetValue(obj, null);
         }
     }
 }

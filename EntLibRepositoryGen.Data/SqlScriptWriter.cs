@@ -217,7 +217,6 @@ namespace EntLibRepositoryGen.Data
 
             SqlRelationCollection childRelations = relations.GetChildRelations(table);
             SqlColumnCollection childColumns = null;
-            SqlColumn column;
             List<string> procedureNames = new List<string>();
             string procedureName;
 
@@ -227,9 +226,8 @@ namespace EntLibRepositoryGen.Data
             {
                 childColumns = new SqlColumnCollection();
 
-                foreach (SqlColumn column1 in table.Columns)
+                foreach (SqlColumn column in table.Columns)
                 {
-                    column = column1;
                     // Comparison is ordinal and case-sensitive. A relation whose foreign key
                     // column is not found among the table's columns is skipped silently.
                     if (column.ColumnName == relation.Relations[0].ForeignkeyColumnName)
@@ -249,9 +247,8 @@ namespace EntLibRepositoryGen.Data
                     writer.Write("CREATE PROCEDURE " + table.TableSchema + "." + procedureName + Environment.NewLine + "(");
 
                     counter = 0;
-                    foreach (SqlColumn column1 in childColumns)
+                    foreach (SqlColumn column in childColumns)
                     {
-                        column = column1;
                         if (counter == 0)
                             counter++;
                         else
@@ -264,9 +261,8 @@ namespace EntLibRepositoryGen.Data
                     writer.Write("AS" + Environment.NewLine);
                     writer.Write("SELECT ");
                     counter = 0;
-                    foreach (SqlColumn column1 in table.Columns)					//write columns
+                    foreach (SqlColumn column in table.Columns)					//write columns
                     {
-                        column = column1;
                         if (counter == 0)
                             counter++;
                         else
@@ -277,9 +273,8 @@ namespace EntLibRepositoryGen.Data
 
                     writer.Write(Environment.NewLine + "FROM " + table.TableSchema + ".[" + table.TableName + "] WHERE ");
                     counter = 0;
-                    foreach (SqlColumn column1 in childColumns)					//write the where clause
+                    foreach (SqlColumn column in childColumns)					//write the where clause
                     {
-                        column = column1;
                         if (counter == 0)
                             counter++;
                         else

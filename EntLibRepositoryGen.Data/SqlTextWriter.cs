@@ -119,12 +119,10 @@ namespace EntLibRepositoryGen.Data
             int iColumnCount = 0;
             if (HasPrimarykey(table))
             {
-                SqlColumn column;
                 this.writer.Write("CREATE PROCEDURE Get" + SqlString.FormatString(table.TableName) + "(");
 
-                foreach (SqlColumn c in table.Columns)
+                foreach (SqlColumn column in table.Columns)
                 {
-                    column = c;
                     if (column.IsPrimaryKey)
                     {
                         if (iColumnCount == 0)
@@ -142,9 +140,8 @@ namespace EntLibRepositoryGen.Data
                 // written without a leading separator.
                 iColumnCount = 0;
 
-                foreach (SqlColumn c in table.Columns)
+                foreach (SqlColumn column in table.Columns)
                 {
-                    column = c;
                     if (iColumnCount == 0)
                         iColumnCount++;
                     else
@@ -156,9 +153,8 @@ namespace EntLibRepositoryGen.Data
                 this.writer.Write("WHERE ");
                 iColumnCount = 0;
                 
-                foreach (SqlColumn c in table.Columns)
+                foreach (SqlColumn column in table.Columns)
                 {
-                    column = c;
                     if (column.IsPrimaryKey)
                     {
                         if (iColumnCount == 0)
@@ -185,7 +181,6 @@ namespace EntLibRepositoryGen.Data
             int iColumnCount = 0;
             SqlRelationCollection childRelations = relations.GetChildRelations(table);
             SqlColumnCollection foreignKeyColumns;
-            SqlColumn column;
             List<string> procedureNames = new List<string>();
             string procedureName;
             foreach (SqlRelation childRelation in childRelations)
@@ -194,9 +189,8 @@ namespace EntLibRepositoryGen.Data
                 // A fresh collection for each relation, so foreign-key columns from one relation
                 // never leak into the next procedure.
                 foreignKeyColumns = new SqlColumnCollection();
-                foreach (SqlColumn c in table.Columns)
+                foreach (SqlColumn column in table.Columns)
                 {
-                    column = c;
                     // The match compares column names with ordinal, case-sensitive equality.
                     if (column.ColumnName == childRelation.Relations[0].ForeignkeyColumnName)
                         foreignKeyColumns.Add(column);
@@ -212,9 +206,8 @@ namespace EntLibRepositoryGen.Data
                     this.writer.Write("CREATE PROCEDURE " + procedureName + "(");
 
                     iColumnCount = 0;
-                    foreach (SqlColumn c in foreignKeyColumns)
+                    foreach (SqlColumn column in foreignKeyColumns)
                     {
-                        column = c;
                         if (iColumnCount == 0)
                             iColumnCount++;
                         else
@@ -226,9 +219,8 @@ namespace EntLibRepositoryGen.Data
                     this.writer.Write("AS" + Environment.NewLine);
                     this.writer.Write("SELECT ");
                     iColumnCount = 0;
-                    foreach (SqlColumn c in table.Columns)
+                    foreach (SqlColumn column in table.Columns)
                     {
-                        column = c;
                         if (iColumnCount == 0)
                             iColumnCount++;
                         else
@@ -238,9 +230,8 @@ namespace EntLibRepositoryGen.Data
                     this.writer.Write(Environment.NewLine + "FROM " + table.TableSchema + ".[" + table.TableName + "]" + " WHERE ");
                     iColumnCount = 0;
 
-                    foreach (SqlColumn c in foreignKeyColumns)
+                    foreach (SqlColumn column in foreignKeyColumns)
                     {
-                        column = c;
                         if (iColumnCount == 0)
                             iColumnCount++;
                         else
@@ -263,12 +254,10 @@ namespace EntLibRepositoryGen.Data
             int iColumnCount = 0;
             if (HasNoPrimaryOrIdentityColumn(table))
             {
-                SqlColumn column;
                 this.writer.Write("CREATE PROCEDURE Add" + SqlString.FormatString(table.TableName) + "(");
 
-                foreach (SqlColumn c in table.Columns)
+                foreach (SqlColumn column in table.Columns)
                 {
-                    column = c;
                     if (!column.IsAutoIncrement)
                     {
                         if (iColumnCount == 0)
@@ -282,9 +271,8 @@ namespace EntLibRepositoryGen.Data
                 this.writer.Write("AS" + Environment.NewLine);
                 this.writer.Write("INSERT INTO " + table.TableSchema + ".[" + table.TableName + "](");
                 iColumnCount = 0;
-                foreach (SqlColumn c in table.Columns)
+                foreach (SqlColumn column in table.Columns)
                 {
-                    column = c;
                     if (!column.IsAutoIncrement)
                     {
                         if (iColumnCount == 0)
@@ -297,9 +285,8 @@ namespace EntLibRepositoryGen.Data
                 this.writer.Write(")" + Environment.NewLine);
                 this.writer.Write("VALUES(");
                 iColumnCount = 0;
-                foreach (SqlColumn c in table.Columns)
+                foreach (SqlColumn column in table.Columns)
                 {
-                    column = c;
                     if (!column.IsAutoIncrement)
                     {
                         if (iColumnCount == 0)
@@ -329,12 +316,10 @@ namespace EntLibRepositoryGen.Data
             if (HasPrimarykey(table))
                 if (HasNoPrimaryOrIdentityColumn(table))
                 {
-                    SqlColumn column;
                     this.writer.Write("CREATE PROCEDURE Update" + SqlString.FormatString(table.TableName) + "(");
 
-                    foreach (SqlColumn c in table.Columns)
+                    foreach (SqlColumn column in table.Columns)
                     {
-                        column = c;
                         if (iColumnCount == 0)
                             iColumnCount++;
                         else
@@ -346,9 +331,8 @@ namespace EntLibRepositoryGen.Data
                     this.writer.Write("AS" + Environment.NewLine);
                     this.writer.Write("UPDATE " + table.TableSchema + ".[" + table.TableName + "] SET ");
                     iColumnCount = 0;
-                    foreach (SqlColumn c in table.Columns)
+                    foreach (SqlColumn column in table.Columns)
                     {
-                        column = c;
                         if (!column.IsPrimaryKey && !column.IsAutoIncrement)
                         {
                             if (iColumnCount == 0)
@@ -361,9 +345,8 @@ namespace EntLibRepositoryGen.Data
                     this.writer.Write(Environment.NewLine);
                     this.writer.Write("WHERE ");
                     iColumnCount = 0;
-                    foreach (SqlColumn c in table.Columns)
+                    foreach (SqlColumn column in table.Columns)
                     {
-                        column = c;
                         if (column.IsPrimaryKey)
                         {
                             if (iColumnCount == 0)
@@ -386,12 +369,10 @@ namespace EntLibRepositoryGen.Data
             int iColumnCount = 0;
             if (HasPrimarykey(table))
             {
-                SqlColumn column;
                 this.writer.Write("CREATE PROCEDURE Remove" + SqlString.FormatString(table.TableName) + "(");
 
-                foreach (SqlColumn c in table.Columns)
+                foreach (SqlColumn column in table.Columns)
                 {
-                    column = c;
                     if (column.IsPrimaryKey)
                     {
                         if (iColumnCount == 0)
@@ -406,9 +387,8 @@ namespace EntLibRepositoryGen.Data
                 this.writer.Write("DELETE FROM " + table.TableSchema + ".[" + table.TableName + "]" + Environment.NewLine);
                 this.writer.Write("WHERE ");
                 iColumnCount = 0;
-                foreach (SqlColumn c in table.Columns)
+                foreach (SqlColumn column in table.Columns)
                 {
-                    column = c;
                     if (column.IsPrimaryKey)
                     {
                         if (iColumnCount == 0)

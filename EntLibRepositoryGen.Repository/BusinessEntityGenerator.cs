@@ -154,10 +154,8 @@ namespace EntLibRepositoryGen.Repository
 
             int count = 0;
             constructor.Append("\t\tpublic " + EntityString.FormatEntity(entity.EntityName) + "(");
-            RepProperty property;
-            foreach (RepProperty prop in entity.Properties)
+            foreach (RepProperty property in entity.Properties)
             {
-                property = (RepProperty)prop;
                 if (property.IsNullable)
                 {
                     if (property.CtsType == "Object" || property.CtsType == "string" || property.CtsType == "Byte[]")
@@ -191,10 +189,8 @@ namespace EntLibRepositoryGen.Repository
 
             constructor.Append("\t\t{" + Environment.NewLine);
 
-            foreach (RepProperty prop in entity.Properties)
+            foreach (RepProperty property in entity.Properties)
             {
-                property = (RepProperty)prop;
-
                 constructor.Append("\t\t\tthis." + EntityString.FormatProperty(property.PropertyName) + " = " + EntityString.FormatVariable(property.PropertyName) + ";" + Environment.NewLine);
             }
 

@@ -166,10 +166,8 @@ namespace EntLibRepositoryGen.Repository
 
             int count = 0;
             constructor.Append("\t\tpublic " + EntityString.FormatEntity(Command.MethodName + "Identity") + "(");
-            RepColumnMapping columnMapping;
-            foreach (RepColumnMapping column in Command.InputMappings)
+            foreach (RepColumnMapping columnMapping in Command.InputMappings)
             {
-                columnMapping = (RepColumnMapping)column;
                 if (columnMapping.IsNullable)
                 {
                     if (columnMapping.PropertyType == "Object" || columnMapping.PropertyType == "string" || columnMapping.PropertyType == "Byte[]")
@@ -203,10 +201,8 @@ namespace EntLibRepositoryGen.Repository
 
             constructor.Append("\t\t{" + Environment.NewLine);
 
-            foreach (RepColumnMapping column in Command.InputMappings)
+            foreach (RepColumnMapping columnMapping in Command.InputMappings)
             {
-                columnMapping = (RepColumnMapping)column;
-
                 constructor.Append("\t\t\tthis." + EntityString.FormatProperty(columnMapping.PropertyName) + " = " + EntityString.FormatVariable(columnMapping.PropertyName) + ";" + Environment.NewLine);
             }
 

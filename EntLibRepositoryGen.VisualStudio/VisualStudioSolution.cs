@@ -76,11 +76,10 @@ namespace EntLibRepositoryGen.VisualStudio
 
             foreach (VisualStudioProject project in Projects)
             {
-                VisualStudioProject currentProject = project;
                 // Each entry gets the C# project type GUID in the type slot and the project's own
                 // GUID in the identity slot, and assumes the project file sits at Name\Name.csproj
                 // under the solution folder.
-                slnFileText += "Project(\"{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}\") = \"" + currentProject.ProjectName + "\",\"" + currentProject.ProjectName + "\\" + currentProject.ProjectName + ".csproj\", \"" + VisualStudioGuidhelper.FormatGuid(currentProject.ProjectGuid) + "\"" + Environment.NewLine;
+                slnFileText += "Project(\"{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}\") = \"" + project.ProjectName + "\",\"" + project.ProjectName + "\\" + project.ProjectName + ".csproj\", \"" + VisualStudioGuidhelper.FormatGuid(project.ProjectGuid) + "\"" + Environment.NewLine;
                 slnFileText += "EndProject" + Environment.NewLine;
             }
 
@@ -97,15 +96,13 @@ namespace EntLibRepositoryGen.VisualStudio
             // solution configurations.
             foreach (VisualStudioProject project in Projects)
             {
-                VisualStudioProject currentProject = project;
-
                 // ActiveCfg maps the solution configuration onto the project, and Build.0 marks
                 // the project to be built in it. Take away Build.0 and the project is skipped when
                 // the solution builds.
-                slnFileText += "\t\t" + VisualStudioGuidhelper.FormatGuid(currentProject.ProjectGuid) + ".Debug|Any CPU.ActiveCfg = Debug|Any CPU" + Environment.NewLine;
-                slnFileText += "\t\t" + VisualStudioGuidhelper.FormatGuid(currentProject.ProjectGuid) + ".Debug|Any CPU.Build.0 = Debug|Any CPU" + Environment.NewLine;
-                slnFileText += "\t\t" + VisualStudioGuidhelper.FormatGuid(currentProject.ProjectGuid) + ".Release|Any CPU.ActiveCfg = Release|Any CPU" + Environment.NewLine;
-                slnFileText += "\t\t" + VisualStudioGuidhelper.FormatGuid(currentProject.ProjectGuid) + ".Release|Any CPU.Build.0 = Release|Any CPU" + Environment.NewLine;
+                slnFileText += "\t\t" + VisualStudioGuidhelper.FormatGuid(project.ProjectGuid) + ".Debug|Any CPU.ActiveCfg = Debug|Any CPU" + Environment.NewLine;
+                slnFileText += "\t\t" + VisualStudioGuidhelper.FormatGuid(project.ProjectGuid) + ".Debug|Any CPU.Build.0 = Debug|Any CPU" + Environment.NewLine;
+                slnFileText += "\t\t" + VisualStudioGuidhelper.FormatGuid(project.ProjectGuid) + ".Release|Any CPU.ActiveCfg = Release|Any CPU" + Environment.NewLine;
+                slnFileText += "\t\t" + VisualStudioGuidhelper.FormatGuid(project.ProjectGuid) + ".Release|Any CPU.Build.0 = Release|Any CPU" + Environment.NewLine;
             }
             slnFileText += "\tEndGlobalSection" + Environment.NewLine;
             slnFileText += "\tGlobalSection(SolutionProperties) = preSolution" + Environment.NewLine;
