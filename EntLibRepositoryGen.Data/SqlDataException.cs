@@ -20,9 +20,9 @@ namespace EntLibRepositoryGen.Data
         {
         }
 
-        public SqlDataException(string message, object faildeObject) : base(message)
+        public SqlDataException(string message, object failedObject) : base(message)
         {
-            failedObject = faildeObject;
+            this.failedObject = failedObject;
         }
 
         /// <summary>

@@ -299,7 +299,7 @@ namespace EntLibRepositoryGen.Data
             if (DropProcedureIfExists)
                 this.WriteDropProcedure(table.TableSchema, "Insert" + SqlString.FormatString(table.TableName));
 
-            if (HasNoPrimaryOrIdentityColumn(table))
+            if (HasNonPrimaryNonIdentityColumn(table))
             {
                 writer.Write("CREATE PROCEDURE " + table.TableSchema + ".Insert" + SqlString.FormatString(table.TableName) + Environment.NewLine + "(" + Environment.NewLine);					//write the procedure name
                 // Every column becomes a parameter, including identity columns. This keeps the
@@ -382,7 +382,7 @@ namespace EntLibRepositoryGen.Data
             // An update needs a key to match rows and at least one non-key column to set;
             // otherwise the SET list would be empty and the procedure could not compile.
             if (HasPrimarykey(table))            
-                if (HasNoPrimaryOrIdentityColumn(table))
+                if (HasNonPrimaryNonIdentityColumn(table))
                 {
                     writer.Write("CREATE PROCEDURE " + table.TableSchema + ".Update" + SqlString.FormatString(table.TableName) + Environment.NewLine + "(");
                     // Every column, including the key columns, is taken as a parameter. The key
@@ -508,10 +508,10 @@ namespace EntLibRepositoryGen.Data
         }
 
         /// <summary>
-        /// Returns true when at least one column is neither key nor identity; the name reads as the
-        /// opposite of what it tests. An empty table gives false.
+        /// Returns true when at least one column is neither key nor identity. An empty table gives
+        /// false.
         /// </summary>
-        private bool HasNoPrimaryOrIdentityColumn(SqlTable table)
+        private bool HasNonPrimaryNonIdentityColumn(SqlTable table)
         {
             bool found = false;
 
@@ -525,7 +525,7 @@ namespace EntLibRepositoryGen.Data
         /// <summary>
         /// True only when the table has exactly one key column and that column is an identity.
         /// </summary>
-        private bool HasIdentityColumn(SqlTable table)
+        private bool HasSingleIdentityPrimarykey(SqlTable table)
         {
             int primCount = 0;
             int identCount = 0;

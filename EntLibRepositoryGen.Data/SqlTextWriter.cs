@@ -252,7 +252,7 @@ namespace EntLibRepositoryGen.Data
         public void WriteAddProcedure(SqlTable table)
         {
             int iColumnCount = 0;
-            if (HasNoPrimaryOrIdentityColumn(table))
+            if (HasNonPrimaryNonIdentityColumn(table))
             {
                 this.writer.Write("CREATE PROCEDURE Add" + SqlString.FormatString(table.TableName) + "(");
 
@@ -299,7 +299,7 @@ namespace EntLibRepositoryGen.Data
                 this.writer.Write(")" + Environment.NewLine);
                 // The new identity is selected only in the single identity-key case, which lets
                 // the caller read back the generated id.
-                if (HasIdentityColumn(table))
+                if (HasSingleIdentityPrimarykey(table))
                     this.writer.Write("SELECT SCOPE_IDENTITY();" + Environment.NewLine);
                 this.writer.Write("GO" + Environment.NewLine);
             }
@@ -314,7 +314,7 @@ namespace EntLibRepositoryGen.Data
         {
             int iColumnCount = 0;
             if (HasPrimarykey(table))
-                if (HasNoPrimaryOrIdentityColumn(table))
+                if (HasNonPrimaryNonIdentityColumn(table))
                 {
                     this.writer.Write("CREATE PROCEDURE Update" + SqlString.FormatString(table.TableName) + "(");
 
@@ -422,11 +422,11 @@ namespace EntLibRepositoryGen.Data
         }
 
         /// <summary>
-        /// Despite its name, this returns true when at least one column is neither a key nor
-        /// auto-increment. Insert and update procedures are written only then, so a table made up
-        /// only of key and identity columns gets neither procedure.
+        /// Returns true when at least one column is neither a key nor auto-increment. Insert and
+        /// update procedures are written only then, so a table made up only of key and identity
+        /// columns gets neither procedure.
         /// </summary>
-        private bool HasNoPrimaryOrIdentityColumn(SqlTable table)
+        private bool HasNonPrimaryNonIdentityColumn(SqlTable table)
         {
             bool nonPrimarykeyExists = false;
             foreach (SqlColumn column in table.Columns)
@@ -440,7 +440,7 @@ namespace EntLibRepositoryGen.Data
         /// auto-increment. WriteAddProcedure uses this to decide whether to return
         /// SCOPE_IDENTITY(). A composite key that includes an identity column yields false.
         /// </summary>
-        private bool HasIdentityColumn(SqlTable table)
+        private bool HasSingleIdentityPrimarykey(SqlTable table)
         {
             int primarykeyCount = 0;
             int identityCount = 0;

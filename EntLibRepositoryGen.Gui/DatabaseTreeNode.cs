@@ -23,16 +23,16 @@ namespace EntLibRepositoryGen.Gui
             DirectoryTreeNode tables = new DirectoryTreeNode("Tables");
             // Every table receives the full relation list so it can mark its own foreign key
             // columns.
-            foreach (SqlTable val in database.Tables)			
-                tables.Nodes.Add(new TableTreeNode(val, database.Relations));			
+            foreach (SqlTable table in database.Tables)			
+                tables.Nodes.Add(new TableTreeNode(table, database.Relations));			
 
             DirectoryTreeNode relations = new DirectoryTreeNode("Relations");
-            foreach (SqlRelation val in database.Relations)
-                relations.Nodes.Add(new RelationTreeNode(val));
+            foreach (SqlRelation relation in database.Relations)
+                relations.Nodes.Add(new RelationTreeNode(relation));
 
             DirectoryTreeNode procedures = new DirectoryTreeNode("Procedures");
-            foreach (SqlProcedure val in database.Procedures)
-                procedures.Nodes.Add(new ProcedureTreeNode(val));
+            foreach (SqlProcedure procedure in database.Procedures)
+                procedures.Nodes.Add(new ProcedureTreeNode(procedure));
 
             Nodes.Add(tables);
             Nodes.Add(relations);

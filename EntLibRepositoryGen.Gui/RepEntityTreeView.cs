@@ -261,13 +261,13 @@ namespace EntLibRepositoryGen.Gui
     /// </summary>
     public class RepEntityTreeNode : TreeNode
     {
-        public RepEntityTreeNode(string tableName)
+        public RepEntityTreeNode(string entityName)
             : base() 
         {
             // Entities use the class image, the same slot the command factory line uses.
             ImageIndex = 13;
             SelectedImageIndex = 13;
-            Text = tableName;
+            Text = entityName;
         }
     }
 
@@ -278,7 +278,7 @@ namespace EntLibRepositoryGen.Gui
     /// </summary>
     public class RepCommandTreeNode : TreeNode
     {
-        public RepCommandTreeNode(string columnName)
+        public RepCommandTreeNode(string commandFactoryName)
             :base()
         {
             // Slot 12 is drawn for both normal and selected states; gray text sets commands apart
@@ -286,7 +286,7 @@ namespace EntLibRepositoryGen.Gui
             ImageIndex = 12;
             SelectedImageIndex = 12;
             ForeColor = System.Drawing.Color.Gray;
-            Text = columnName;
+            Text = commandFactoryName;
         }
     }
 }

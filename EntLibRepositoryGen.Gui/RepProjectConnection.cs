@@ -21,9 +21,9 @@ namespace EntLibRepositoryGen.Gui
         
         }
 
-        public RepProjectConnection(string conntectionString)
+        public RepProjectConnection(string connectionString)
         {
-            _connectionString = conntectionString;
+            _connectionString = connectionString;
         }
     }
 }

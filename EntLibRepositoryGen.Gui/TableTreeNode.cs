@@ -19,19 +19,19 @@ namespace EntLibRepositoryGen.Gui
 
             DirectoryTreeNode columns = new DirectoryTreeNode("Columns");
 
-            SqlRelationCollection parentRelations = relations.GetChildRelations(table);
+            SqlRelationCollection childRelations = relations.GetChildRelations(table);
 
             // Three passes order the columns: primary keys first, then plain columns, then foreign
             // keys, each keeping table order.
-            foreach (SqlColumn val in table.Columns)
-                if (val.IsPrimaryKey) columns.Nodes.Add(new ColumnTreeNode(val, false));
+            foreach (SqlColumn column in table.Columns)
+                if (column.IsPrimaryKey) columns.Nodes.Add(new ColumnTreeNode(column, false));
 
             // A primary key that is also a foreign key is listed only once, with the first group.
-            foreach (SqlColumn val in table.Columns)
-                if (!val.IsPrimaryKey && !IsForeignkey(val.ColumnName, parentRelations)) columns.Nodes.Add(new ColumnTreeNode(val, false));
+            foreach (SqlColumn column in table.Columns)
+                if (!column.IsPrimaryKey && !IsForeignkey(column.ColumnName, childRelations)) columns.Nodes.Add(new ColumnTreeNode(column, false));
 
-            foreach (SqlColumn val in table.Columns)
-                if (!val.IsPrimaryKey && IsForeignkey(val.ColumnName, parentRelations)) columns.Nodes.Add(new ColumnTreeNode(val, true));
+            foreach (SqlColumn column in table.Columns)
+                if (!column.IsPrimaryKey && IsForeignkey(column.ColumnName, childRelations)) columns.Nodes.Add(new ColumnTreeNode(column, true));
 
             Nodes.Add(columns);
         }

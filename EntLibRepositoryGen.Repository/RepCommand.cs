@@ -70,10 +70,10 @@ namespace EntLibRepositoryGen.Repository
         /// A null columnMappings gives an empty input list, and output mappings always start empty
         /// here.
         /// </summary>
-        public RepCommand(string commandFactoryName, string methodeName, RepQuery query, RepColumnMappingCollection columnMappings)
+        public RepCommand(string commandFactoryName, string methodName, RepQuery query, RepColumnMappingCollection columnMappings)
         {
             CommandFactoryName = commandFactoryName;
-            MethodName = methodeName;
+            MethodName = methodName;
             Query = query;
 
             if (columnMappings == null)

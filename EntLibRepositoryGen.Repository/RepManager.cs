@@ -15,7 +15,7 @@ namespace EntLibRepositoryGen.Repository
         private RepEntitySet entitySet;
         private string solutionName;
         private string genericDirectoryPath;
-        private List<RepEntityMapping> _entityMapppings;
+        private List<RepEntityMapping> _entityMappings;
         private string _databaseConnectionsString;
 
         public RepEntitySet EntitySet
@@ -33,10 +33,10 @@ namespace EntLibRepositoryGen.Repository
             set { genericDirectoryPath = value;}
             get { return genericDirectoryPath; }
         }
-        public List<RepEntityMapping> EntityMapppings
+        public List<RepEntityMapping> EntityMappings
         {
-            set { _entityMapppings = value; }
-            get { return _entityMapppings; }
+            set { _entityMappings = value; }
+            get { return _entityMappings; }
         }
 
         public string DatabaseConnectionsString
@@ -45,10 +45,10 @@ namespace EntLibRepositoryGen.Repository
             get { return _databaseConnectionsString; }
         }
 
-        public RepManager(RepEntitySet entitySet, List<RepEntityMapping> entityMapppings, string solutionName, string databaseConnectionString, string genericDirectoryPath)
+        public RepManager(RepEntitySet entitySet, List<RepEntityMapping> entityMappings, string solutionName, string databaseConnectionString, string genericDirectoryPath)
         {
             this.entitySet = entitySet;
-            this.EntityMapppings = entityMapppings;
+            this.EntityMappings = entityMappings;
             this.solutionName = solutionName;
             this.DatabaseConnectionsString = databaseConnectionString;
             this.genericDirectoryPath = genericDirectoryPath;
