@@ -49,7 +49,6 @@ namespace EntLibRepositoryGen.Gui
 
             RepEntityTreeNode entityNode;
             RepCommandTreeNode commandNode;
-            TreeNode treeNode;
             DirectoryTreeNode directoryNode;
 
             // add entities
@@ -66,8 +65,7 @@ namespace EntLibRepositoryGen.Gui
                     // keyed in InitializeComponent.
                     commandNode.Nodes.Add(new TreeNode("command factory : " + command.CommandFactoryName, 13, 13));
                     commandNode.Nodes.Add(new TreeNode("method : " + command.MethodName, 14, 14));
-                    treeNode = new TreeNode("stored Procedure : " + command.Query.CommandText, 7, 7);
-                    commandNode.Nodes.Add(treeNode);
+                    commandNode.Nodes.Add(new TreeNode("stored Procedure : " + command.Query.CommandText, 7, 7));
 
                     // add input maps
                     if (command.InputMappings.Count > 0)
@@ -131,9 +129,7 @@ namespace EntLibRepositoryGen.Gui
 
             commandNode.Nodes.Add(new TreeNode("command factory : " + command.CommandFactoryName, 13, 13));
             commandNode.Nodes.Add(new TreeNode("method : " + command.MethodName, 14, 14));
-
-            TreeNode treeNode = new TreeNode("stored Procedure : " + command.Query.CommandText, 7, 7);
-            commandNode.Nodes.Add(treeNode);
+            commandNode.Nodes.Add(new TreeNode("stored Procedure : " + command.Query.CommandText, 7, 7));
 
             // add input maps
             if (command.InputMappings.Count > 0)
